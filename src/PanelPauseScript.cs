@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using TMPro;
+
+public class PanelPauseScript : MonoBehaviour {
+
+	public Mapper mapper;
+	public Animator panelAnim;
+	public Button soundButton, musicButton;
+	bool soundState, musicState;
+	public Transform hiddenPos;
+	public TextMeshProUGUI currentLevel;
+
+	public SFX clickNormal;
+	public SFX clickClose;
+
+	/// <summary>
+	/// The level text is set once on wake and does not follow later level changes.
+	/// </summary>
+	void Awake()
+	{
+		currentLevel.text = "Level " + GlobalScript.Instance.levelNumber;
+	}
+
+	/// <summary>
+	/// Plays the hide animation and resumes the game before fading out.
+	/// </summary>
+	public void Cancel()
+	{
+		SoundManager.Play(clickNormal);
+		panelAnim.Play("hide");
+		mapper.gameManager.Resume();
+		Fade.FadeOut();
+	}
+}

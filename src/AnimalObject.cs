@@ -78,8 +78,8 @@ public class AnimalObject : ItemObject
         specialLevel2 = true;
         Debug.Log("randomProducts");
         int sw = Random.Range(0, 2);
-        // Dictionary.Add throws on a duplicate key, so a second call without clearing the table
-        // fails.
+        // The table is cleared first, so a second call starts from an empty table.
+        specialProducts.Clear();
         if (sw == 0)
         {
             specialProducts.Add(AnimalType.Pig, ItemType.Milk);

@@ -24,14 +24,14 @@ public class UpgradableObject {
     }
 
     /// <summary>
-    /// The setter does not call LevelUpdated, so the subclass tables are only refreshed when
-    /// LevelUpdated or InitByLevel is called.
+    /// The setter calls LevelUpdated, so the subclass tables follow every level change.
     /// </summary>
     public int Level{
         get{ return _level; }
         set
         {
             _level = value;
+            LevelUpdated();
         }
     }
     

@@ -202,5 +202,7 @@ public class WarehouseScript : UpgradableScript {
         this.mapper.gameManager.TrackActions("upgrade*(warehousex" + this.warehouseObject.Level + ")");
     }
 
-    public void NoticeMeSenpai() {}
+    public void NoticeMeSenpai() {
+        this.warehouseAnim.Play("notice", 1, 0.0f);
+    }
 }

@@ -131,7 +131,9 @@ public class WaterwellScript : UpgradableScript {
         this.filling = false;
     }
 
-    public void NoticeMeSenpai() {}
+    public void NoticeMeSenpai() {
+        this.WaterSprite.Play("notice", 3, 0.0f);
+    }
 
     public void SetUp(WaterwellObject waterwellObject) {
         this.waterwellObject = waterwellObject;

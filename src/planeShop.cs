@@ -26,9 +26,11 @@ public class planeShop : MonoBehaviour {
 
 	public void EngineOn(){
 		planeAnim.Play("turn",1);
+		StartCoroutine("Bounce");
 	}
 	public void EngineOff(){
 		planeAnim.Play("stop",1);
+		StopCoroutine("Bounce");
 	}
 
 	IEnumerator Bounce(){

@@ -1,0 +1,16 @@
+public enum ActionType
+{
+    NONE,
+    BUY,
+    PLANE,
+    CLICKTOMAT,
+    COLLECTITEM,
+    COLLECTDOUGH,
+    CHICKEN,
+    OPENWAREHOUSE,
+    SELL,
+    PLENTGRASS,
+    BUYANIMAL,
+    UPGRADEDOUGH,
+    STRATCRAFTDOUGH
+}

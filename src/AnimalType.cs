@@ -1,0 +1,8 @@
+public enum AnimalType
+{
+    Chicken = 100,
+    Pig,
+    Cow,
+    Dog,
+    Cat
+}

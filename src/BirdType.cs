@@ -1,0 +1,4 @@
+public enum BirdType
+{
+    Bird1 = 200
+}

@@ -1,0 +1,4 @@
+public enum DogType
+{
+    Dog1 = 300
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LeaderBoardModel
+{
+    public class LeaderBoard
+    {
+        public List<Friend> friends;
+    }
+}

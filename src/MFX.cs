@@ -1,0 +1,6 @@
+public enum MFX
+{
+    EMPTY,
+    Map,
+    Farm
+}

@@ -1,0 +1,8 @@
+namespace Velmedex
+{
+    public class Animal
+    {
+        public int type;
+        public int quantity;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velmedex
+{
+    public class Condition
+    {
+        public int id;
+        public int level;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velmedex
+{
+    public class Mission
+    {
+        public int type;
+        public int quantity;
+        public int action;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velmedex
+{
+    public class StatBtimentFix
+    {
+        public int level;
+        public int maxLevel;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the pointer's collecting area.
+/// </summary>
+public class itemCollector : MonoBehaviour
+{
+}

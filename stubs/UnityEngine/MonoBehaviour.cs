@@ -1,0 +1,84 @@
+// Stand-in for the Unity engine (UnityEngine): MonoBehaviour (coroutines, Invoke) and the delayed-invoke queue. Not Unity's code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        [NonSerialized] internal bool m_awoken, m_on, m_started;
+        [NonSerialized] internal List<Coroutine> m_coroutines = new List<Coroutine>();
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine, null);
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = Messages.FindMethod(GetType(), methodName, value != null ? 1 : 0)
+                           ?? Messages.FindMethod(GetType(), methodName, value != null ? 0 : 1);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            var args = m.GetParameters().Length == 0 ? null : new[] { value };
+            IEnumerator routine;
+            try { routine = (IEnumerator)m.Invoke(this, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
+            return Coroutines.Start(this, routine, methodName);
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in m_coroutines.ToArray()) if (c.method == methodName) Coroutines.Stop(c);
+        }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (var c in m_coroutines.ToArray()) if (ReferenceEquals(c.routine, routine)) Coroutines.Stop(c);
+        }
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && ReferenceEquals(routine.owner, this)) Coroutines.Stop(routine);
+        }
+        public void StopAllCoroutines() => Coroutines.StopAll(this);
+
+        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1f);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
+        public void CancelInvoke() => Invokes.Cancel(this, null);
+        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
+
+        public static void print(object message) => Debug.Log(message);
+    }
+
+    /// <summary>Delayed calls made with MonoBehaviour.Invoke / InvokeRepeating, run in EngineHost.Frame.</summary>
+    internal static class Invokes
+    {
+        class Entry { public MonoBehaviour mb; public string method; public double due; public float rate; public bool cancelled; }
+        static readonly List<Entry> entries = new List<Entry>();
+
+        internal static void Add(MonoBehaviour mb, string method, float time, float rate)
+            => entries.Add(new Entry { mb = mb, method = method, due = Time.s_time + time, rate = rate });
+        internal static void Cancel(MonoBehaviour mb, string method)
+        {
+            foreach (var e in entries) if (ReferenceEquals(e.mb, mb) && (method == null || e.method == method)) e.cancelled = true;
+            entries.RemoveAll(e => e.cancelled);
+        }
+
+        internal static void Run()
+        {
+            var due = entries.FindAll(e => Time.s_time + 1e-6 >= e.due);
+            due.Sort((a, b) => a.due.CompareTo(b.due));
+            foreach (var e in due)
+            {
+                if (e.cancelled) continue;
+                if (e.mb.m_destroyed) { e.cancelled = true; continue; }
+                if (!e.mb.m_go.IsLive) continue;
+                if (e.rate > 0) e.due += e.rate; else e.cancelled = true;
+                if (!Messages.Send(e.mb, e.method, null))
+                    Debug.LogError("Trying to Invoke method: " + e.mb.GetType().Name + "." + e.method + " couldn't be called.");
+            }
+            entries.RemoveAll(e => e.cancelled);
+        }
+        internal static void Clear() => entries.Clear();
+    }
+}

@@ -1,6 +1,6 @@
 /// <summary>
 /// Goods stay below 100. The machine and fixed building members are the level editor's slot
-/// numbers, so they share values with goods.
+/// numbers; Shop shares its value with Dough, the good the editor saves for slot 0.
 /// </summary>
 public enum ItemType
 {
@@ -12,27 +12,27 @@ public enum ItemType
     Transporter = 8,
     Shop = 9,
 
-    Egg = 0,
-    Meat = 1,
-    Milk = 2,
     Flower = 3,
     Grass = 4,
     Wheat = 5,
-    Flour = 6,
-    Tomat = 7,
-    Strawberry = 8,
     Dough = 9,
     Bread = 10,
-    Bacon = 11,
+    Flour = 11,
     Toast = 12,
-    Cheese = 13,
-    Pizza = 14,
-    CheeseCake = 15,
-    Burger = 16,
-    Suger = 17,
-    Lettuce = 18,
-    Plan = 19,
-    MilkShake = 20,
-    Sauce = 21,
-    Ketchup = 22
+    Egg = 13,
+    Meat = 14,
+    Milk = 15,
+    Tomat = 16,
+    Strawberry = 17,
+    Bacon = 18,
+    Cheese = 19,
+    Pizza = 20,
+    CheeseCake = 21,
+    Burger = 22,
+    Suger = 23,
+    Lettuce = 24,
+    Plan = 25,
+    MilkShake = 26,
+    Sauce = 27,
+    Ketchup = 28
 }

@@ -10,10 +10,11 @@ namespace FarmStart
     {
         private static void Prefabs(Mapper mapper)
         {
-            mapper.itemPrefabs = new GameObject[23];
+            mapper.itemPrefabs = new GameObject[29];
             for (int type = 0; type < mapper.itemPrefabs.Length; type++)
             {
-                GameObject item = Make.Prefab(((ItemType)type).ToString());
+                // Shop shares 9 with Dough: that prefab is the good.
+                GameObject item = Make.Prefab(type == (int)ItemType.Dough ? "Dough" : ((ItemType)type).ToString());
                 item.tag = "Collectable";
                 Make.Box(item, 1, 1);
                 item.AddComponent<ShopItemScript>().itemType = (ItemType)type;

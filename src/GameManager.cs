@@ -190,7 +190,7 @@ public class GameManager : MonoBehaviour
     public void ConfirmTransport()
     {
         TransporterScript transporter = mapper.transporterScript;
-        if (transportationInProgress || !mapper.panelWarehouseScript.TransportFree())
+        if (!mapper.panelWarehouseScript.TransportFree())
             return;
         int value = 0;
         for (int i = 0; i < transporter.slots.Length; i++)

@@ -114,13 +114,12 @@ public class ItemObject {
                 lifelength = 8;
                 warehouseColor = Color.yellow;
                 break;
-            // Strawberry sets no lifelength, so it stays 0 instead of the parameterless default of
-            // 8.
             case ItemType.Strawberry:
                 this.spaceTransport = 2;
                 this.spaceWarehouse = 2.4f;
                 value = 15;
                 this.price = 30;
+                lifelength = 8;
                 warehouseColor = Color.white;
                 break;
             case ItemType.Suger:

@@ -84,17 +84,7 @@ public class BuildingScript : UpgradableScript
 
     protected override void UpdateLevelUI()
     {
-        priceText.Number = buildingObject.GetPriceByLevel(buildingObject.Level + 1);
-        levelText.Number = buildingObject.Level;
-        if (upgradbleObject.Level >= upgradbleObject.levelMax)
-        {
-            panel.gameObject.SetActive(false);
-        }
-        else
-        {
-            panel.gameObject.SetActive(true);
-            UpdatePanelUI(mapper.gameManager.Gold);
-        }
+        UpdateUpgradePanel();
         if (buildingObject.type == BuildingType.DoughMachine && buildingObject.Level > 1)
             Tutorial.Instance.ActionDone(ActionType.UPGRADEDOUGH);
         mapper.gameManager.TrackActions("upgrade*(" + buildingObject.type + "x" + buildingObject.Level + ")");

@@ -83,17 +83,7 @@ public class ShopScript : UpgradableScript, ISlotsDatasource
     {
         System.Array.Resize(ref slots, shopObject.slotsNumber);
         System.Array.Resize(ref quantities, shopObject.slotsNumber);
-        priceText.Number = shopObject.GetPriceByLevel(shopObject.Level + 1);
-        levelText.Number = shopObject.Level;
-        if (upgradbleObject.Level >= upgradbleObject.levelMax)
-        {
-            panel.gameObject.SetActive(false);
-        }
-        else
-        {
-            panel.gameObject.SetActive(true);
-            UpdatePanelUI(mapper.gameManager.Gold);
-        }
+        UpdateUpgradePanel();
         mapper.planeShop.SelectLevel(shopObject.Level);
         mapper.gameManager.TrackActions("upgrade*(shopx" + shopObject.Level + ")");
     }

@@ -67,17 +67,7 @@ public class TransporterScript : UpgradableScript, ISlotsDatasource
     {
         System.Array.Resize(ref slots, transporterObject.slotsNumber);
         System.Array.Resize(ref quantities, transporterObject.slotsNumber);
-        priceText.Number = transporterObject.GetPriceByLevel(transporterObject.Level + 1);
-        levelText.Number = transporterObject.Level;
-        if (upgradbleObject.Level >= upgradbleObject.levelMax)
-        {
-            panel.gameObject.SetActive(false);
-        }
-        else
-        {
-            panel.gameObject.SetActive(true);
-            UpdatePanelUI(mapper.gameManager.Gold);
-        }
+        UpdateUpgradePanel();
         mapper.boatTransport.SelectLevel(transporterObject.Level);
         mapper.gameManager.TrackActions("upgrade*(transporterx" + transporterObject.Level + ")");
     }

@@ -64,6 +64,17 @@ public abstract class UpgradableScript : MonoBehaviour
         panel.color = gold < price ? disabedPanelColor : Color.white;
     }
 
+    /// <summary>
+    /// Shows the level, and the upgrade panel until the top level.
+    /// </summary>
+    protected void UpdateUpgradePanel()
+    {
+        levelText.Number = upgradbleObject.Level;
+        panel.gameObject.SetActive(upgradbleObject.Level < upgradbleObject.levelMax);
+        if (upgradbleObject.Level < upgradbleObject.levelMax)
+            UpdatePanelUI(mapper.gameManager.Gold);
+    }
+
     protected abstract void UpdateLevelUI();
 
     protected abstract Sprite GetSpriteByLevel(int level);

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 namespace FarmStart
@@ -104,6 +105,15 @@ namespace FarmStart
         {
             if (type.IsEnum)
                 return Enum.Parse(type, word);
+            if (typeof(Component).IsAssignableFrom(type))
+                return Find(word).GetComponent(type);
+            if (type == typeof(Vector2) || type == typeof(PointerEventData))
+            {
+                // A screen point "x,y"; pointer events carry it as their position.
+                string[] xy = word.Split(',');
+                Vector2 point = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                return type == typeof(Vector2) ? point : new PointerEventData(EventSystem.current) { position = point };
+            }
             return Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
         }
 

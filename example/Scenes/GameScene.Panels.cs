@@ -111,12 +111,16 @@ namespace FarmStart
             Make.Button("Resume", pause, pausePanel.Cancel);
             Make.Button("Home", pause, home.Home);
             Make.Button("Restart", pause, mapper.gameManager.RestartLevel);
-            Make.Button("PauseButton", canvas, () =>
+            Button pauseButton = Make.Button("PauseButton", canvas, () =>
             {
                 mapper.gameManager.Pause();
                 Fade.FadeIn();
                 pausePanel.panelAnim.Play("show");
             });
+            // A round button: taps on its clear corner pixels are refused by its mask.
+            for (int i = 0; i < 16; i++)
+                pauseButton.image.sprite.texture.SetPixel(i % 4, i / 4, i % 4 % 3 == 0 && i / 4 % 3 == 0 ? Color.clear : Color.white);
+            pauseButton.gameObject.AddComponent<ButtonMask>();
 
             Transform warehouse = Panel("WarehousePanel", canvas, out anim, out hidden);
             PanelWarehouseScript warehousePanel = warehouse.gameObject.AddComponent<PanelWarehouseScript>();
@@ -167,6 +171,11 @@ namespace FarmStart
                     element.buttons[b] = Make.Button("Buy" + count, row.transform, () => element.AddToTransporter(count)).gameObject;
                     Make.Anim(element.buttons[b], 0.5f, "idle");
                 }
+                // Holding the single-unit button keeps adding, faster and faster.
+                LongPressEventTrigger hold = element.buttons[0].AddComponent<LongPressEventTrigger>();
+                hold.durationThreshold = 0.5f;
+                hold.incrementalSpeed = 0.8f;
+                hold.onLongPress.AddListener(() => element.AddToTransporter(1));
             }
             shopPanel.slotsButtons = Make.UI("Slots", shop);
             Slots(shopPanel.slotsButtons, true);
@@ -255,12 +264,20 @@ namespace FarmStart
             LevelGenerator editor = panel.gameObject.AddComponent<LevelGenerator>();
             foreach (string field in new[] { "goldTime", "silverTime", "bronzeTime", "goldGems", "silverGems", "bronzeGems", "finishGems", "initGold", "chicken", "pig", "cow", "dog", "mis_1", "mis_2", "mis_3", "mis_4" })
                 Make.Set(editor, field, Make.UI(field, panel).gameObject.AddComponent<InputField>());
+            // Each mission dropdown lists the ids in LevelGenerator.IdToCaption's order ("-1": no
+            // mission) and shows the chosen one in its caption, the mis_id text Save reads.
+            int[] ids = { -1, (int)ItemType.Flower, (int)ItemType.Grass, (int)ItemType.Egg, (int)ItemType.Wheat, (int)ItemType.Flour,
+                (int)ItemType.Dough, (int)ItemType.Bread, (int)ItemType.Toast, (int)ItemType.Plan, (int)ItemType.MilkShake,
+                (int)ItemType.Sauce, (int)ItemType.Ketchup, (int)AnimalType.Chicken, (int)AnimalType.Cow, (int)AnimalType.Pig,
+                (int)AnimalType.Dog, (int)AnimalType.Cat };
             for (int i = 1; i <= 4; i++)
             {
                 Text id = Make.UI("mis_id_" + i, panel).gameObject.AddComponent<Text>();
-                id.text = "-1";
                 Make.Set(editor, "mis_id_" + i, id);
-                Make.Set(editor, "misCap" + i, Make.UI("misCap" + i, panel).gameObject.AddComponent<Dropdown>());
+                Dropdown caption = Make.UI("misCap" + i, panel).gameObject.AddComponent<Dropdown>();
+                caption.captionText = id;
+                caption.AddOptions(new System.Collections.Generic.List<string>(System.Array.ConvertAll(ids, n => n.ToString())));
+                Make.Set(editor, "misCap" + i, caption);
             }
             editor.corbeau = Fields(panel, "bird", 5);
             editor.batLevel = Fields(panel, "batLevel", 10);

@@ -136,6 +136,18 @@ namespace FarmStart
             Make.Anim(boat, 1, "level0", "level1", "level2", "level3", "level4", "level5");
             Make.Tap(boat, () => mapper.panelWarehouseScript.ShowUI(), 2, 2);
             mapper.boatTransport = boat.AddComponent<boatTransport>();
+            // Waves by the boat: each rises, fades out and starts again.
+            Transform sea = Make.Obj("Sea", mapper.transporterScript.transform, 0, -3).transform;
+            for (int i = 0; i < 3; i++)
+            {
+                SpriteRenderer water = Make.Sprite("Wave" + i, sea, i - 1, 0);
+                Make.Anim(water.gameObject, 1, "wave");
+                wave waving = water.gameObject.AddComponent<wave>();
+                waving.target = 1;
+                waving.opacityTarget = 2;
+                waving.maxOpacity = 0.8f;
+                waving.speed = 0.5f + 0.25f * i;
+            }
 
             mapper.shopScript = Make.Obj<ShopScript>("Shop", world, -12, -4);
             UpgradePanel(mapper.shopScript, 0, -2);

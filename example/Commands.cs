@@ -104,6 +104,12 @@ namespace FarmStart
         {
             if (type.IsEnum)
                 return Enum.Parse(type, word);
+            if (type == typeof(System.Collections.Generic.List<string>))
+                return word.Split(',').ToList();
+            if (type == typeof(JSONObject))
+                return new JSONObject(word);
+            if (typeof(Component).IsAssignableFrom(type))
+                return Find(word).GetComponent(type);
             return Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
         }
 

@@ -194,9 +194,11 @@ namespace UnityEngine
         }
 
         // ---------------- scenes ----------------
-        /// <summary>Destroys the current scene (keeping persistent objects and host-made assets) and runs the builder in loading mode.</summary>
+        /// <summary>Runs the due Destroys, destroys the current scene (keeping persistent objects and host-made assets) and runs the builder in loading mode.</summary>
         internal static void LoadScene(string name, Action builder)
         {
+            // As in the engine, objects already destroyed this frame are gone before the next scene loads.
+            RunDestroys();
             foreach (var go in objects.ToArray())
             {
                 if (go.m_destroyed || go.m_transform.m_parent != null || go.m_persistent) continue;

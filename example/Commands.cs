@@ -105,6 +105,10 @@ namespace FarmStart
         {
             if (type.IsEnum)
                 return Enum.Parse(type, word);
+            if (type == typeof(System.Collections.Generic.List<string>))
+                return word.Split(',').ToList();
+            if (type == typeof(JSONObject))
+                return new JSONObject(word);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(word).GetComponent(type);
             if (type == typeof(Vector2) || type == typeof(PointerEventData))

@@ -155,7 +155,7 @@ public class AnimalScript : MonoBehaviour
                         rotationAngle -= 360;
                     rotaionSens = 1;
                 }
-                rotationAngle = SnapInt(rotationAngle);
+                rotationAngle = SnapInt(rotationAngle) % 360;
 
                 newRotationTarget = false;
             }

@@ -24,13 +24,14 @@ public class DogScript : AnimalScript
     }
 
     /// <summary>
-    /// Looks again whenever the target is gone or another dog took it over.
+    /// Looks again whenever the target is gone, another dog took it over or the dog was out of the
+    /// field when it chose it (LockPos then does not lock).
     /// </summary>
     private IEnumerator Seek()
     {
         while (true)
         {
-            if (target == null || !target.gameObject.activeInHierarchy || target.GetComponent<ItemScript>().targettingDog != this)
+            if (!goingToLockedTarget || target == null || !target.gameObject.activeInHierarchy || target.GetComponent<ItemScript>().targettingDog != this)
             {
                 CalculateClosestCollectable();
             }
@@ -38,8 +39,13 @@ public class DogScript : AnimalScript
         }
     }
 
+    /// <summary>
+    /// Its own target is let go first, else the search would skip it as taken.
+    /// </summary>
     public void CalculateClosestCollectable()
     {
+        if (target != null && target.GetComponent<ItemScript>().targettingDog == this)
+            target.GetComponent<ItemScript>().targettingDog = null;
         target = mapper.collectableItemsManager.GetClosestCollectable(transform.position, this);
         if (target != null)
             LockPos(target);

@@ -1,6 +1,7 @@
 // The "Game" scene's prefabs: goods, animals, dogs, birds, the cage, grass and the warehouse box,
 // each with blank placeholder sprites.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,10 +11,14 @@ namespace FarmStart
     {
         private static void Prefabs(Mapper mapper)
         {
-            mapper.itemPrefabs = new GameObject[23];
+            // Goods are declared after the building slots they share values with, so their names win.
+            string[] goods = new string[23];
+            foreach (FieldInfo field in typeof(ItemType).GetFields(BindingFlags.Public | BindingFlags.Static))
+                goods[(int)field.GetValue(null)] = field.Name;
+            mapper.itemPrefabs = new GameObject[goods.Length];
             for (int type = 0; type < mapper.itemPrefabs.Length; type++)
             {
-                GameObject item = Make.Prefab(((ItemType)type).ToString());
+                GameObject item = Make.Prefab(goods[type]);
                 item.tag = "Collectable";
                 Make.Box(item, 1, 1);
                 item.AddComponent<ShopItemScript>().itemType = (ItemType)type;

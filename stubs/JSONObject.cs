@@ -38,11 +38,6 @@ public class JSONObject
         }
     }
 
-    public bool IsNull
-    {
-        get { return token == null || token.Type == JTokenType.Null || token.Type == JTokenType.Undefined; }
-    }
-
     public int Count
     {
         get

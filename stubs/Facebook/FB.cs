@@ -92,13 +92,6 @@ namespace Facebook.Unity
             callback?.Invoke(result);
         }
 
-        public static void LogOut()
-        {
-            Console.WriteLine("FB.LogOut");
-            IsLoggedIn = false;
-            AccessToken.CurrentAccessToken = null;
-        }
-
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
             Console.WriteLine("FB.API " + method + " " + query);

@@ -23,11 +23,6 @@ namespace Facebook.MiniJSON
             return Convert(token);
         }
 
-        public static string Serialize(object obj)
-        {
-            return JsonConvert.SerializeObject(obj);
-        }
-
         // Strings stay strings (no date guessing); extra text after the value is invalid.
         private static JToken Parse(string json)
         {

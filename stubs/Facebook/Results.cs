@@ -9,7 +9,7 @@ namespace Facebook.Unity
     public delegate void InitDelegate();
     public delegate void HideUnityDelegate(bool isUnityShown);
 
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public interface IResult
     {
@@ -21,30 +21,24 @@ namespace Facebook.Unity
 
     public interface IGraphResult : IResult
     {
-        IList<object> ResultList { get; }
     }
 
     public interface ILoginResult : IResult
     {
-        AccessToken AccessToken { get; }
     }
 
     public interface IAppLinkResult : IResult
     {
-        string Url { get; }
         string TargetUrl { get; }
-        string Ref { get; }
     }
 
     public interface IAppRequestResult : IResult
     {
-        string RequestID { get; }
         IEnumerable<string> To { get; }
     }
 
     public interface IShareResult : IResult
     {
-        string PostId { get; }
     }
 
     public interface IAppInviteResult : IResult

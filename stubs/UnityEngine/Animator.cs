@@ -18,11 +18,6 @@ namespace UnityEngine
     {
         List<AnimationEvent> m_events = new List<AnimationEvent>();
         public float length { get; set; }
-        public AnimationEvent[] events
-        {
-            get => m_events.ToArray();
-            set { m_events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); Sort(); }
-        }
         public void AddEvent(AnimationEvent evt) { m_events.Add(evt); Sort(); }
         void Sort() => m_events.Sort((a, b) => a.time.CompareTo(b.time));
         internal List<AnimationEvent> EventList => m_events;
@@ -53,8 +48,6 @@ namespace UnityEngine
 
         Dictionary<int, Layer> m_layers = new Dictionary<int, Layer>();
         Dictionary<string, float> m_floats = new Dictionary<string, float>();
-        Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
-        Dictionary<string, int> m_ints = new Dictionary<string, int>();
         List<string> m_triggers = new List<string>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
@@ -80,20 +73,10 @@ namespace UnityEngine
             if (!m_triggers.Contains(name)) m_triggers.Add(name);
             TakeTriggers();
         }
-        public void ResetTrigger(string name) => m_triggers.Remove(name);
         public void SetFloat(string name, float value) => m_floats[name] = value;
-        public float GetFloat(string name) => m_floats.TryGetValue(name, out var v) ? v : 0f;
-        public void SetBool(string name, bool value) => m_bools[name] = value;
-        public bool GetBool(string name) => m_bools.TryGetValue(name, out var v) && v;
-        public void SetInteger(string name, int value) => m_ints[name] = value;
-        public int GetInteger(string name) => m_ints.TryGetValue(name, out var v) ? v : 0;
 
         /// <summary>Stand-in only: current state name of a layer, or null.</summary>
         public string GetState(int layer = 0) => m_layers.TryGetValue(layer, out var l) ? l.state : null;
-        /// <summary>Stand-in only: seconds spent in the current state of a layer.</summary>
-        public float GetStateTime(int layer = 0) => m_layers.TryGetValue(layer, out var l) ? l.time : 0f;
-        /// <summary>Stand-in only: whether a trigger is set and not yet consumed.</summary>
-        public bool IsTriggerSet(string name) => m_triggers.Contains(name);
 
         /// <summary>Trigger transitions from layer 0's current state (or from any state) are taken at once.</summary>
         void TakeTriggers()
@@ -163,7 +146,6 @@ namespace UnityEngine
     {
         public float time, value, inTangent, outTangent;
         public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0f; }
-        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
     [Serializable]
@@ -173,16 +155,7 @@ namespace UnityEngine
         bool m_smooth;
 
         public AnimationCurve(params Keyframe[] keys) { if (keys != null) m_keys.AddRange(keys); Sort(); }
-        public Keyframe[] keys { get => m_keys.ToArray(); set { m_keys = new List<Keyframe>(value ?? new Keyframe[0]); Sort(); } }
-        public int length => m_keys.Count;
         void Sort() => m_keys.Sort((a, b) => a.time.CompareTo(b.time));
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-        public int AddKey(Keyframe key)
-        {
-            if (m_keys.Exists(k => k.time == key.time)) return -1;
-            m_keys.Add(key); Sort();
-            return m_keys.IndexOf(key);
-        }
 
         /// <summary>Piecewise linear between keys (smooth for EaseInOut curves), clamped at the ends.</summary>
         public float Evaluate(float t)
@@ -201,10 +174,5 @@ namespace UnityEngine
             }
             return last.value;
         }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-            => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-            => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd)) { m_smooth = true };
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool mute { get; set; }
         public bool loop { get; set; }
-        public float time { get; set; }
 
         /// <summary>Stand-in only: every PlayOneShot call, in order.</summary>
         public List<(AudioClip clip, float volume)> oneShots = new List<(AudioClip clip, float volume)>();
@@ -37,7 +36,6 @@ namespace UnityEngine
         public void Play() { playCount++; m_playing = true; m_playStart = Time.s_real; }
         public void Stop() => m_playing = false;
         public void Pause() => m_playing = false;
-        public void UnPause() { if (!m_playing) { m_playing = true; m_playStart = Time.s_real; } }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => oneShots.Add((clip, volumeScale));
     }
 
@@ -46,23 +44,13 @@ namespace UnityEngine
         bool m_playing, m_paused;
         /// <summary>Stand-in only: number of Play() calls.</summary>
         public int playCount;
-        /// <summary>Stand-in only: total particles asked for with Emit().</summary>
-        public int emitCount;
 
-        public bool isPlaying => m_playing;
-        public bool isPaused => m_paused;
-        public bool isStopped => !m_playing && !m_paused;
         public float time { get; set; }
 
         public void Play() => Play(true);
         public void Play(bool withChildren) { playCount++; m_playing = true; m_paused = false; }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { m_playing = false; m_paused = false; }
-        public void Pause() => Pause(true);
-        public void Pause(bool withChildren) { if (m_playing) { m_playing = false; m_paused = true; } }
-        public void Clear() => Clear(true);
-        public void Clear(bool withChildren) { }
-        public void Emit(int count) => emitCount += count;
         public void Simulate(float t, bool withChildren = true, bool restart = true, bool fixedTimeStep = true)
         {
             time = restart ? t : time + t;

@@ -10,19 +10,11 @@ namespace UnityEngine
         public GameObject gameObject => m_go;
         public Transform transform => m_go?.m_transform;
         public override string name { get => m_go != null ? m_go.name : m_name; set { if (m_go != null) m_go.name = value; else m_name = value ?? ""; } }
-        public string tag { get => m_go.tag; set => m_go.tag = value; }
-        public bool CompareTag(string t) => m_go.CompareTag(t);
 
-        public Component GetComponent(Type type) => m_go.GetComponent(type);
         public T GetComponent<T>() => m_go.GetComponent<T>();
         public T[] GetComponents<T>() => m_go.GetComponents<T>();
-        public Component[] GetComponents(Type type) => m_go.GetComponents(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>(bool includeInactive = false) => m_go.GetComponentInParent<T>(includeInactive);
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_go.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => m_go.SendMessage(methodName, null, options);
     }
 
     public class Behaviour : Component

@@ -25,7 +25,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -38,7 +37,6 @@ namespace UnityEngine
     {
         public float waitTime { get; set; }
         double m_until = -1;
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
         public override bool keepWaiting
         {
             get

@@ -20,8 +20,6 @@ namespace UnityEngine
         static bool inFrame;
         internal static bool inBuilder;
 
-        /// <summary>True between BeginLoad and EndLoad (and while a scene builder runs).</summary>
-        public static bool IsLoading => loadDepth > 0;
         /// <summary>True while Frame() is running.</summary>
         public static bool InFrame => inFrame;
 
@@ -36,17 +34,6 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> SnapshotObjects()
         {
             for (int i = 0; i < objects.Count; i++) if (!objects[i].m_destroyed) yield return objects[i];
-        }
-        internal static int RootIndex(Transform t)
-        {
-            int i = 0;
-            foreach (var go in SnapshotObjects())
-            {
-                if (go.m_transform.m_parent != null) continue;
-                if (ReferenceEquals(go.m_transform, t)) return i;
-                i++;
-            }
-            return -1;
         }
 
         /// <summary>Finds a scene object (active or inactive, not an asset) by "Root/Child/Grandchild" names.</summary>
@@ -255,7 +242,6 @@ namespace UnityEngine
 
         /// <summary>Destroys every object (scene, persistent, assets), clears pending work and resets Time, Input,
         /// Random, Application and the Camera.main cache. Registered scenes are kept unless clearScenes is true.</summary>
-        public static void Reset() => Reset(false);
         public static void Reset(bool clearScenes)
         {
             if (inFrame) throw new InvalidOperationException("EngineHost.Reset() called from inside a frame.");

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        public abstract void RemoveAllListeners();
-        public abstract int GetListenerCount();
     }
 
     [Serializable]
@@ -21,10 +19,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_calls.Remove(call);
-        public override void RemoveAllListeners() => m_calls.Clear();
-        /// <summary>Stand-in only: number of listeners.</summary>
-        public override int GetListenerCount() => m_calls.Count;
         public void Invoke() { foreach (var a in m_calls.ToArray()) a(); }
     }
 
@@ -32,11 +26,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_calls.Remove(call);
-        public override void RemoveAllListeners() => m_calls.Clear();
-        /// <summary>Stand-in only: number of listeners.</summary>
-        public override int GetListenerCount() => m_calls.Count;
         public void Invoke(T0 arg0) { foreach (var a in m_calls.ToArray()) a(arg0); }
     }
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
     public sealed class GameObject : Object
     {
         [NonSerialized] internal Transform m_transform;
@@ -13,12 +11,7 @@ namespace UnityEngine
         [NonSerialized] internal bool m_activeSelf = true, m_prefab, m_persistent, m_fromBuilder;
         string m_tag = "Untagged";
 
-        public GameObject() : this("New Game Object", false) { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool rectTransform)
         {
             m_name = name ?? "";
@@ -29,7 +22,6 @@ namespace UnityEngine
         }
 
         public Transform transform => m_transform;
-        public GameObject gameObject => this;
         public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
         public int layer { get; set; }
         public bool CompareTag(string t) => m_tag == t;
@@ -131,12 +123,6 @@ namespace UnityEngine
             foreach (var c in m_components) if (c is T t) res.Add(t);
             return res.ToArray();
         }
-        public Component[] GetComponents(Type type)
-        {
-            var res = new List<Component>();
-            foreach (var c in m_components) if (type.IsInstanceOfType(c)) res.Add(c);
-            return res.ToArray();
-        }
 
         /// <summary>This object and its descendants, depth first; inactive branches skipped unless includeInactive.</summary>
         internal List<GameObject> Preorder(bool includeInactive)
@@ -172,31 +158,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return default(T);
-        }
-
-        // ---- messages ----
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (m_destroyed || !activeInHierarchy) return;
-            bool found = false;
-            foreach (var c in m_components.ToArray())
-                if (c is MonoBehaviour mb && !mb.m_destroyed && Messages.Send(mb, methodName, value)) found = true;
-            if (!found && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
-        // ---- static finds (scene objects only) ----
-        public static GameObject Find(string name)
-        {
-            if (name == null) return null;
-            if (name.Contains("/"))
-            {
-                var go = EngineHost.FindPath(name.TrimStart('/'));
-                return go != null && go.activeInHierarchy ? go : null;
-            }
-            foreach (var go in EngineHost.SnapshotObjects()) if (go.IsLive && go.name == name) return go;
-            return null;
         }
     }
 }

@@ -8,11 +8,9 @@ namespace UnityEngine
         static readonly bool[] s_down = new bool[Buttons], s_up = new bool[Buttons];
 
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount => 0;
 
         public static bool GetMouseButton(int button) => button >= 0 && button < Buttons && s_pressed[button];
         public static bool GetMouseButtonDown(int button) => button >= 0 && button < Buttons && s_down[button];
-        public static bool GetMouseButtonUp(int button) => button >= 0 && button < Buttons && s_up[button];
 
         /// <summary>Stand-in only: sets the pointer position and the button state for the following frames.
         /// A press (or release) is reported by GetMouseButtonDown (Up) during the next frame only.</summary>

@@ -32,20 +32,7 @@ namespace UnityEngine
         {
             foreach (var c in m_coroutines.ToArray()) if (c.method == methodName) Coroutines.Stop(c);
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in m_coroutines.ToArray()) if (ReferenceEquals(c.routine, routine)) Coroutines.Stop(c);
-        }
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.owner, this)) Coroutines.Stop(routine);
-        }
         public void StopAllCoroutines() => Coroutines.StopAll(this);
-
-        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Invokes.Cancel(this, null);
-        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -55,14 +42,6 @@ namespace UnityEngine
     {
         class Entry { public MonoBehaviour mb; public string method; public double due; public float rate; public bool cancelled; }
         static readonly List<Entry> entries = new List<Entry>();
-
-        internal static void Add(MonoBehaviour mb, string method, float time, float rate)
-            => entries.Add(new Entry { mb = mb, method = method, due = Time.s_time + time, rate = rate });
-        internal static void Cancel(MonoBehaviour mb, string method)
-        {
-            foreach (var e in entries) if (ReferenceEquals(e.mb, mb) && (method == null || e.method == method)) e.cancelled = true;
-            entries.RemoveAll(e => e.cancelled);
-        }
 
         internal static void Run()
         {

@@ -46,16 +46,8 @@ namespace UnityEngine
         }
 
         // ---- instantiation ----
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, null);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, null, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, parent, false, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Instantiate(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false, position, rotation);
 
         // ---- finding (only active, non-destroyed scene objects; assets are never returned) ----
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -70,7 +62,6 @@ namespace UnityEngine
             foreach (var o in Find(typeof(T), false)) res.Add((T)o);
             return res.ToArray();
         }
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(Find(type, false)).ToArray();
 
         static IEnumerable<Object> Find(Type type, bool first)
         {

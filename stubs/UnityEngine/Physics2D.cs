@@ -6,10 +6,8 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
-        public bool OverlapPoint(Vector2 point) => bounds.Contains(new Vector3(point.x, point.y, bounds.center.z));
     }
 
     public class BoxCollider2D : Collider2D
@@ -47,8 +45,5 @@ namespace UnityEngine
             }
             return hits.OrderBy(h => h.z).ThenByDescending(h => h.id).Select(h => h.col).ToArray();
         }
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask) => OverlapPointAll(point);
-        public static Collider2D OverlapPoint(Vector2 point) { var all = OverlapPointAll(point); return all.Length > 0 ? all[0] : null; }
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask) => OverlapPoint(point);
     }
 }

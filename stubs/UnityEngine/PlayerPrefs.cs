@@ -42,13 +42,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Set(key, value);
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
-        public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {

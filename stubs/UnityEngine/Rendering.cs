@@ -22,7 +22,6 @@ namespace UnityEngine
         int m_layerId;
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get => m_layerId; set => m_layerId = value; }
         public string sortingLayerName { get => SortingLayer.IDToName(m_layerId); set => m_layerId = SortingLayer.NameToID(value); }
     }
 
@@ -31,7 +30,6 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public class Camera : Behaviour
@@ -56,10 +54,7 @@ namespace UnityEngine
         }
         static bool Valid(Camera c) => !IsNull(c) && c.enabled && c.gameObject.IsLive && c.gameObject.tag == "MainCamera";
 
-        public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
         /// <summary>Screen coordinates are world coordinates in the stand-in.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
     }
 }

@@ -7,11 +7,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); this.text = text ?? ""; }
         internal TextAsset(byte[] raw) { m_bytes = raw; text = Encoding.UTF8.GetString(raw).TrimStart('\uFEFF'); }
         public string text { get; }
-        public byte[] bytes => (byte[])m_bytes.Clone();
         public override string ToString() => text;
     }
 
@@ -25,8 +22,5 @@ namespace UnityEngine
             if (!File.Exists(file)) return null;
             return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
         }
-        public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, System.Type systemTypeInstance) { var o = Load(path); return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null; }
-        public static void UnloadUnusedAssets() { }
     }
 }

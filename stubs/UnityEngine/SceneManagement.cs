@@ -10,8 +10,6 @@ namespace UnityEngine.SceneManagement
         readonly string m_name;
         internal Scene(string name) { m_name = name; }
         public string name => m_name ?? "";
-        public bool isLoaded => !string.IsNullOrEmpty(m_name);
-        public bool IsValid() => !string.IsNullOrEmpty(m_name);
     }
 
     public static class SceneManager

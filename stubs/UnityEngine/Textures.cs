@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Texture, Texture2D (pixel store, no decoding) and Sprite. Not Unity's code.
 namespace UnityEngine
 {
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+    public enum TextureWrapMode { Clamp = 1 }
 
     public class Texture : Object
     {
@@ -31,16 +31,6 @@ namespace UnityEngine
         }
         public Color GetPixel(int x, int y) { int i = Index(x, y); return i < 0 ? Color.clear : m_pixels[i]; }
         public void SetPixel(int x, int y, Color color) { int i = Index(x, y); if (i >= 0) m_pixels[i] = color; }
-        public Color[] GetPixels() { Index(0, 0); return (Color[])m_pixels.Clone(); }
-        public void SetPixels(Color[] colors) { Index(0, 0); for (int i = 0; i < m_pixels.Length && i < colors.Length; i++) m_pixels[i] = colors[i]; }
-        public void Apply() { }
-        /// <summary>Reads only the PNG size; pixels are not decoded (left clear).</summary>
-        public bool LoadImage(byte[] data)
-        {
-            if (!WWW.PngSize(data, out int w, out int h)) return false;
-            Resize(w, h);
-            return true;
-        }
     }
 
     public class Sprite : Object

@@ -8,10 +8,8 @@ namespace UnityEngine
 
         public static float time => (float)s_time;
         public static float deltaTime { get; private set; }
-        public static float unscaledTime => (float)s_unscaled;
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => (float)s_real;
-        public static float timeSinceLevelLoad => (float)(s_time - s_levelLoadTime);
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get => s_timeScale; set => s_timeScale = value < 0f ? 0f : value; }

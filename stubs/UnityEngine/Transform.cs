@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
     /// <summary>2D affine map (a b / c d + t) plus an independent z scale/offset. Computed in double.</summary>
     internal struct Affine
     {
@@ -22,7 +20,6 @@ namespace UnityEngine
             tx = a * l.tx + b * l.ty + tx, ty = c * l.tx + d * l.ty + ty, sz = sz * l.sz, tz = sz * l.tz + tz
         };
         public Vector3 Apply(Vector3 p) => new Vector3((float)(a * p.x + b * p.y + tx), (float)(c * p.x + d * p.y + ty), (float)(sz * p.z + tz));
-        public Vector3 ApplyVector(Vector3 v) => new Vector3((float)(a * v.x + b * v.y), (float)(c * v.x + d * v.y), (float)(sz * v.z));
         public Vector3 InverseApply(Vector3 p)
         {
             double x = p.x - tx, y = p.y - ty, z = p.z - tz, det = a * d - b * c;
@@ -30,7 +27,6 @@ namespace UnityEngine
             if (Math.Abs(sz) > 1e-12) z /= sz;
             return new Vector3((float)x, (float)y, (float)z);
         }
-        public Vector3 InverseApplyVector(Vector3 v) { var o = this; o.tx = o.ty = o.tz = 0; return o.InverseApply(v); }
         /// <summary>Exact values for multiples of 90 degrees so axis-aligned hierarchies stay exact.</summary>
         public static void SinCos(float deg, out double sn, out double cs)
         {
@@ -68,22 +64,12 @@ namespace UnityEngine
             get => m_parent == null ? m_localEuler : Norm(m_parent.eulerAngles + m_localEuler);
             set => m_localEuler = m_parent == null ? Norm(value) : Norm(value - m_parent.eulerAngles);
         }
-        public Quaternion localRotation { get => Quaternion.Euler(m_localEuler); set => localEulerAngles = value.eulerAngles; }
         public Quaternion rotation { get => Quaternion.Euler(eulerAngles); set => eulerAngles = value.eulerAngles; }
-        public Vector3 right => TransformDirection(Vector3.right);
-        public Vector3 up => TransformDirection(Vector3.up);
-        public Vector3 forward => TransformDirection(Vector3.forward);
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => localEulerAngles = m_localEuler + new Vector3(xAngle, yAngle, zAngle);
-        public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
-        public void Rotate(Vector3 eulers, Space relativeTo) => Rotate(eulers.x, eulers.y, eulers.z);
 
         public Vector3 TransformPoint(Vector3 p) => WorldMatrix.Apply(p);
         public Vector3 InverseTransformPoint(Vector3 p) => WorldMatrix.InverseApply(p);
-        public Vector3 TransformVector(Vector3 v) => WorldMatrix.ApplyVector(v);
-        public Vector3 InverseTransformVector(Vector3 v) => WorldMatrix.InverseApplyVector(v);
-        public Vector3 TransformDirection(Vector3 v) => Affine.Local(Vector3.zero, eulerAngles.z, Vector3.one).ApplyVector(v);
-        public Vector3 InverseTransformDirection(Vector3 v) => Affine.Local(Vector3.zero, eulerAngles.z, Vector3.one).InverseApplyVector(v);
 
         // ---- hierarchy ----
         public Transform parent { get => m_parent; set => SetParent(value, true); }
@@ -138,15 +124,6 @@ namespace UnityEngine
             return cur;
         }
         public Transform FindChild(string n) => Find(n);
-        public int GetSiblingIndex() => m_parent == null ? EngineHost.RootIndex(this) : m_parent.m_children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (m_parent == null) return;
-            var l = m_parent.m_children; l.Remove(this);
-            l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
-        }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
     }
 
@@ -157,11 +134,6 @@ namespace UnityEngine
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition
-        {
-            get => new Vector2(m_localPosition.x, m_localPosition.y);
-            set => m_localPosition = new Vector3(value.x, value.y, m_localPosition.z);
-        }
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
         internal void CopyRectFrom(RectTransform o) { pivot = o.pivot; sizeDelta = o.sizeDelta; anchorMin = o.anchorMin; anchorMax = o.anchorMax; }
     }

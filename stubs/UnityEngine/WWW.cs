@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -27,15 +26,10 @@ namespace UnityEngine
             else if (!File.Exists(path)) error = "Couldn't open file " + path;
             else m_bytes = File.ReadAllBytes(path);
         }
-        public WWW(string url, byte[] postData) : this(url) { }
 
         public string url { get; }
         /// <summary>Null when the read succeeded.</summary>
         public string error { get; }
-        public bool isDone => true;
-        public float progress => 1f;
-        public byte[] bytes => m_bytes;
-        public string text => Encoding.UTF8.GetString(m_bytes);
         public override bool keepWaiting => false;
 
         /// <summary>A new, non-readable texture sized from the PNG header (8x8 for other data); null on error.</summary>

@@ -152,12 +152,11 @@ namespace UnityEngine
     public class AnimationCurve
     {
         List<Keyframe> m_keys = new List<Keyframe>();
-        bool m_smooth;
 
         public AnimationCurve(params Keyframe[] keys) { if (keys != null) m_keys.AddRange(keys); Sort(); }
         void Sort() => m_keys.Sort((a, b) => a.time.CompareTo(b.time));
 
-        /// <summary>Piecewise linear between keys (smooth for EaseInOut curves), clamped at the ends.</summary>
+        /// <summary>Piecewise linear between keys clamped at the ends.</summary>
         public float Evaluate(float t)
         {
             if (m_keys.Count == 0) return 0f;
@@ -169,7 +168,6 @@ namespace UnityEngine
                 var a = m_keys[i - 1]; var b = m_keys[i];
                 if (t > b.time) continue;
                 float u = b.time > a.time ? (t - a.time) / (b.time - a.time) : 1f;
-                if (m_smooth) u = u * u * (3f - 2f * u);
                 return a.value + (b.value - a.value) * u;
             }
             return last.value;

@@ -41,20 +41,18 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        bool m_playing, m_paused;
         /// <summary>Stand-in only: number of Play() calls.</summary>
         public int playCount;
 
         public float time { get; set; }
 
         public void Play() => Play(true);
-        public void Play(bool withChildren) { playCount++; m_playing = true; m_paused = false; }
+        public void Play(bool withChildren) { playCount++; }
         public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { m_playing = false; m_paused = false; }
+        public void Stop(bool withChildren) { }
         public void Simulate(float t, bool withChildren = true, bool restart = true, bool fixedTimeStep = true)
         {
             time = restart ? t : time + t;
-            m_playing = false; m_paused = true;
         }
     }
 }

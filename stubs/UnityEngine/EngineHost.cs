@@ -204,7 +204,7 @@ namespace UnityEngine
 
         // ---------------- frames ----------------
         /// <summary>Runs one frame: time, Start, Update, coroutines, animators, LateUpdate, end-of-frame coroutines,
-        /// Invokes, pending Destroys, then a pending scene load.</summary>
+        /// pending Destroys, then a pending scene load.</summary>
         public static void Frame()
         {
             if (inFrame) throw new InvalidOperationException("EngineHost.Frame() called from inside a frame.");
@@ -221,7 +221,6 @@ namespace UnityEngine
                     if (!a.m_destroyed && a.enabled && a.m_go.IsLive) a.Advance(dt);
                 RunUpdates("LateUpdate");
                 Coroutines.RunPass(true);
-                Invokes.Run();
                 RunDestroys();
                 Compact();
             }
@@ -251,7 +250,6 @@ namespace UnityEngine
                 if (!go.m_destroyed && go.m_transform.m_parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); animators.Clear(); destroys.Clear(); dying.Clear();
             Coroutines.Clear();
-            Invokes.Clear();
             SceneManager.ResetState(clearScenes);
             Time.Reset();
             Input.Reset();

@@ -36,28 +36,4 @@ namespace UnityEngine
 
         public static void print(object message) => Debug.Log(message);
     }
-
-    /// <summary>Delayed calls made with MonoBehaviour.Invoke / InvokeRepeating, run in EngineHost.Frame.</summary>
-    internal static class Invokes
-    {
-        class Entry { public MonoBehaviour mb; public string method; public double due; public float rate; public bool cancelled; }
-        static readonly List<Entry> entries = new List<Entry>();
-
-        internal static void Run()
-        {
-            var due = entries.FindAll(e => Time.s_time + 1e-6 >= e.due);
-            due.Sort((a, b) => a.due.CompareTo(b.due));
-            foreach (var e in due)
-            {
-                if (e.cancelled) continue;
-                if (e.mb.m_destroyed) { e.cancelled = true; continue; }
-                if (!e.mb.m_go.IsLive) continue;
-                if (e.rate > 0) e.due += e.rate; else e.cancelled = true;
-                if (!Messages.Send(e.mb, e.method, null))
-                    Debug.LogError("Trying to Invoke method: " + e.mb.GetType().Name + "." + e.method + " couldn't be called.");
-            }
-            entries.RemoveAll(e => e.cancelled);
-        }
-        internal static void Clear() => entries.Clear();
-    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): MonoBehaviour (coroutines, Invoke) and the delayed-invoke queue. Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): MonoBehaviour (coroutines). Not Unity's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;

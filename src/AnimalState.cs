@@ -1,6 +1,4 @@
 public enum AnimalState
 {
-    WALK,
-    EAT,
-    DEAD
+    WALK
 }

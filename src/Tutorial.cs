@@ -86,8 +86,7 @@ public class Tutorial : MonoBehaviour {
         ActionDone(currentHintName);
     }
     /// <summary>
-    /// On the last step, the index stays put and ready returns to true, so that step can be shown
-    /// again.
+    /// Moves past the current step; after the last one no step is current, so no hint shows again.
     /// </summary>
     public void ActionDone(ActionType action)
     {
@@ -106,9 +105,8 @@ public class Tutorial : MonoBehaviour {
                 cloudDesc.HideAnimation();
             }
             ready = true;
-            if (currentHintIndex+1 <actions.Count)
+            if (++currentHintIndex <actions.Count)
             {
-                currentHintIndex++;
                 currentHintName = actions[currentHintIndex].name;
             }
         }

@@ -32,6 +32,10 @@ namespace FarmTests
             Play.Run("press UI/ShopPanel/Close Press", "wait 0.2");
             Assert.Equal("PLANE", Step());
             Assert.Equal(Vector3.one, Hand());
+            Play.Run("click -12 -4", "press UI/ShopPanel/List/ShopItem0/Buy5 Press", "press UI/ShopPanel/Buy Press", "wait 3",
+                "click -12 -4", "press UI/ShopPanel/Close Press", "wait 2");
+            Assert.Equal(Vector3.zero, Hand()); // the last step done: no hint comes back
+            Assert.Equal(Vector3.zero, Hand("UI/HandUI"));
         }
 
         [Fact]

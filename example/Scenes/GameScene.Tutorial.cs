@@ -39,7 +39,7 @@ namespace FarmStart
             tutorial.actionsLvls.Add(Level(1, Step(ActionType.PLENTGRASS, false), Step(ActionType.CHICKEN, false, false), Step(ActionType.COLLECTITEM, false)));
             tutorial.actionsLvls.Add(Level(2, Step(ActionType.PLENTGRASS, false), Step(ActionType.BUYANIMAL, true), Step(ActionType.COLLECTITEM, false),
                 Step(ActionType.OPENWAREHOUSE, false), Step(ActionType.SELL, true)));
-            tutorial.actionsLvls.Add(Level(3, Step(ActionType.OPENWAREHOUSE, false)));
+            tutorial.actionsLvls.Add(Level(3, Step(ActionType.OPENWAREHOUSE, false), Step(ActionType.SELL, true)));
             tutorial.actionsLvls.Add(Level(4, Step(ActionType.UPGRADEDOUGH, false), Step(ActionType.STRATCRAFTDOUGH, false), Step(ActionType.COLLECTDOUGH, false)));
             tutorial.actionsLvls.Add(Level(5, Step(ActionType.PLANE, false), Step(ActionType.CLICKTOMAT, true), Step(ActionType.BUY, true)));
         }

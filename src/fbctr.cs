@@ -351,8 +351,7 @@ public class fbctr : MonoBehaviour
 			int playersCount = 1;
 			string playerID = (string)dict["to"];
 			if (playerID.Contains (",")) {
-				List<object> playersArray = (List<object>)dict["to"];
-				playersCount = playersArray.Count + 1;
+				playersCount = playerID.Split (',').Length + 1;
 			}
 			string requestID = (string)dict["request"];
 		}

@@ -25,6 +25,10 @@ namespace FarmTests
             Assert.Equal("friend1", fb.invitableFriends.friends[0].picture.texture.name);
             Assert.Single(HTTPRequest.Sent, r => r.Uri.Query.Contains("action=gifting"));
             Assert.Single(FB.AppRequests);
+            Play.Run("press Facebook SendInvites 201,202");
+            Assert.Equal("message", FB.AppRequests.Last());
+            Assert.Single(HTTPRequest.Sent, r => r.Uri.Query.Contains("action=invite"));
+            Assert.Equal(1, FB.Invites);
 
             Play.Run("press Facebook Loaderboard {\"1\":{\"name\":\"Ann\",\"picURL\":\"" + Pic("friend1.png") + "\",\"lastLevel\":\"3\",\"stars\":\"7\"},\"2\":{\"name\":\"Bob\",\"picURL\":\"" + Pic("friend2.png") + "\"}}");
             Assert.Equal(new[] { 3, 1 }, fb.leaderBoard.friends.Select(f => f.level));

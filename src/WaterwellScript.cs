@@ -33,6 +33,7 @@ public class WaterwellScript : UpgradableScript {
         }
 
         fillPriceText.Number = waterwellObject.fillPrice;
+        updateFillDisplay(this.mapper.gameManager.Gold);
 
         if (upgradbleObject.Level >= upgradbleObject.levelMax) {
             ((Component)panel).gameObject.SetActive(false);

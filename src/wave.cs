@@ -64,7 +64,7 @@ public class wave : MonoBehaviour {
 				direction = 1;
 
 				next = new Vector3(transform.position.x,target, transform.position.z);
-				transform.localScale = new Vector3(transform.localScale.x,transform.localScale.y*direction,transform.localScale.z);
+				transform.localScale = new Vector3(transform.localScale.x,-transform.localScale.y,transform.localScale.z);
 
 				Color c = GetComponent<SpriteRenderer>().color;
 				c.a = maxOpacity;

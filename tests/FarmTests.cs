@@ -92,6 +92,11 @@ namespace FarmTests
             Assert.Equal(0, Gold + Water);
             Assert.Equal("shake", Play.Get<Animator>("World/Waterwell/FillPrice").GetState());
             Assert.Equal(Color.gray, M.waterwellScript.fillPriceText.images[0].color);
+
+            Play.Level(2);
+            Play.Run("press UI/Load Press", "press UI/LevelEditor/initGold SetTextWithoutNotify 10", "press UI/LevelEditor/Save Press",
+                "press GameManager RestartLevel", "press UI/Goals/Start Press");
+            Assert.Equal(Color.gray, M.waterwellScript.fillPriceText.images[0].color); // short at level start
         }
 
         [Fact]

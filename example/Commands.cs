@@ -111,6 +111,12 @@ namespace FarmStart
                 return new JSONObject(word);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(word).GetComponent(type);
+            if (type == typeof(Vector3))
+            {
+                // A world point "x,y,z".
+                float[] v = word.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+                return new Vector3(v[0], v[1], v[2]);
+            }
             if (type == typeof(Vector2) || type == typeof(PointerEventData))
             {
                 // A screen point "x,y"; pointer events carry it as their position.

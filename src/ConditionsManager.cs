@@ -82,7 +82,7 @@ public class ConditionsManager : MonoBehaviour
 
     public void CheckThisLevel(int level)
     {
-        levelChecking = level;
+        GlobalScript.Instance.levelNumber = levelChecking = level;
         CheckConditions();
     }
 

@@ -13,6 +13,11 @@ public class MoreGems : MonoBehaviour
         panelChoices.SetActive(true);
     }
 
+    public void Share()
+    {
+        fbctr.UserAccount.Share(this);
+    }
+
     public void RewardPlayer()
     {
         GlobalScript.Instance.GemsNumber += reward;

@@ -24,6 +24,27 @@ public class PanelPauseScript : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Pauses the game, fades in and plays the show animation.
+	/// </summary>
+	public void ShowUI()
+	{
+		SoundManager.Play(clickNormal);
+		mapper.gameManager.Pause();
+		Fade.FadeIn();
+		panelAnim.Play("show");
+	}
+
+	public void ToggleSound()
+	{
+		soundState = SoundManager.ToggleMuteSound();
+	}
+
+	public void ToggleMusic()
+	{
+		musicState = SoundManager.ToggleMuteMusic();
+	}
+
+	/// <summary>
 	/// Plays the hide animation and resumes the game before fading out.
 	/// </summary>
 	public void Cancel()

@@ -8,6 +8,11 @@ public class extendedFriendList : MonoBehaviour
 
 
 
+	public void AddInvitableFriends ()
+	{
+		fbctr.UserAccount.invitableFriends.friends.ForEach (AddFriendToTheList);
+	}
+
 	public void AddFriendToTheList (LeaderBoardModel.Friend friend)
 	{
 		// we create the picture with level indicator

@@ -18,6 +18,9 @@ namespace FarmTests
             // A repeat within the clip's delai plays at 30 %, after it at full volume.
             Play.Run("wait 1", "press UI/Pause/Resume Press", "press UI/Pause/Resume Press", "wait 1", "press UI/Pause/Resume Press");
             Assert.Equal(new[] { 1f, 0.3f, 1f }, Src().oneShots.TakeLast(3).Select(s => s.volume));
+            // Far from the camera: the distance curve (0.22) times the zoom's master volume (0.81).
+            Play.Run("press SoundManager SetCameraMVolume 2.5", "press SoundManager Play ClickNormal 300,0,0");
+            Assert.InRange(Src().oneShots.Last().volume, 0.17f, 0.19f);
 
             Play.Run("press UI/Pause/Sound Press", "press UI/Pause/Music Press", "wait 1");
             Src().oneShots.Clear();

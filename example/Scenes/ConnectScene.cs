@@ -29,7 +29,7 @@ namespace FarmStart
             picturePrefab.AddComponent<FbPicture>().picture = picturePrefab.AddComponent<Image>();
             extendedFriendList friendList = Make.UI("FriendList", canvas).gameObject.AddComponent<extendedFriendList>();
             friendList.fbPicPrefab = picturePrefab;
-            Make.Button("FriendsButton", canvas, () => fbctr.UserAccount.invitableFriends.friends.ForEach(friendList.AddFriendToTheList));
+            Make.Button("FriendsButton", canvas, friendList.AddInvitableFriends);
 
             game promo = Make.UI("PromoCard", canvas).gameObject.AddComponent<game>();
             Transform card = promo.transform;

@@ -103,20 +103,15 @@ namespace FarmStart
             pausePanel.panelAnim = anim;
             pausePanel.hiddenPos = hidden;
             pausePanel.currentLevel = Make.Text("Level", pause);
-            pausePanel.soundButton = Make.Button("Sound", pause, () => SoundManager.ToggleMuteSound());
-            pausePanel.musicButton = Make.Button("Music", pause, () => SoundManager.ToggleMuteMusic());
+            pausePanel.soundButton = Make.Button("Sound", pause, pausePanel.ToggleSound);
+            pausePanel.musicButton = Make.Button("Music", pause, pausePanel.ToggleMusic);
             pausePanel.clickNormal = SFX.ClickNormal;
             pausePanel.clickClose = SFX.ClickClose;
             ReloadGame home = pause.gameObject.AddComponent<ReloadGame>();
             Make.Button("Resume", pause, pausePanel.Cancel);
             Make.Button("Home", pause, home.Home);
             Make.Button("Restart", pause, mapper.gameManager.RestartLevel);
-            Button pauseButton = Make.Button("PauseButton", canvas, () =>
-            {
-                mapper.gameManager.Pause();
-                Fade.FadeIn();
-                pausePanel.panelAnim.Play("show");
-            });
+            Button pauseButton = Make.Button("PauseButton", canvas, pausePanel.ShowUI);
             // A round button: taps on its clear corner pixels are refused by its mask.
             for (int i = 0; i < 16; i++)
                 pauseButton.image.sprite.texture.SetPixel(i % 4, i / 4, i % 4 % 3 == 0 && i / 4 % 3 == 0 ? Color.clear : Color.white);

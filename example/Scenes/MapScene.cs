@@ -42,7 +42,7 @@ namespace FarmStart
             conditions.moreGems = Make.UI("MoreGems", canvas).gameObject.AddComponent<MoreGems>();
             conditions.moreGems.panelChoices = Make.UI("Choices", conditions.moreGems.transform).gameObject;
             conditions.moreGems.panelChoices.SetActive(false);
-            Make.Button("Share", conditions.moreGems.panelChoices.transform, () => fbctr.UserAccount.Share(conditions.moreGems));
+            Make.Button("Share", conditions.moreGems.panelChoices.transform, conditions.moreGems.Share);
 
             // One unlock row per building slot of the level editor: machines 0-5, warehouse 6,
             // water well 7, transporter 8, shop 9.
@@ -58,17 +58,12 @@ namespace FarmStart
                 Make.Button("Upgrade", row.transform, () => row.Upgrade(false));
             }
 
-            // Each level button chooses its level and opens the conditions panel.
+            // Each level button opens the conditions panel, then checks its level: two listeners.
             Transform levels = Make.UI("Levels", canvas);
             for (int level = 1; level <= 5; level++)
             {
                 int number = level;
-                Make.Button("Level" + level, levels, () =>
-                {
-                    GlobalScript.Instance.levelNumber = number;
-                    conditions.Show();
-                    conditions.CheckThisLevel(number);
-                });
+                Make.Button("Level" + level, levels, conditions.Show).onClick.AddListener(() => conditions.CheckThisLevel(number));
             }
 
             Make.Obj<ReloadGame>("Home");

@@ -111,17 +111,13 @@ namespace FarmStart
                 return new JSONObject(word);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(word).GetComponent(type);
-            if (type == typeof(Vector3))
+            if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(PointerEventData))
             {
-                // A world point "x,y,z".
+                // A world point "x,y,z", or a screen point "x,y"; pointer events carry it as their position.
                 float[] v = word.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
-                return new Vector3(v[0], v[1], v[2]);
-            }
-            if (type == typeof(Vector2) || type == typeof(PointerEventData))
-            {
-                // A screen point "x,y"; pointer events carry it as their position.
-                string[] xy = word.Split(',');
-                Vector2 point = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                if (type == typeof(Vector3))
+                    return new Vector3(v[0], v[1], v[2]);
+                Vector2 point = new Vector2(v[0], v[1]);
                 return type == typeof(Vector2) ? point : new PointerEventData(EventSystem.current) { position = point };
             }
             return Convert.ChangeType(word, type, CultureInfo.InvariantCulture);

@@ -287,11 +287,14 @@ public class SoundManager : MonoBehaviour {
         {
             volumeScale = Mathf.MoveTowards(volumeScale, 1, 0.01f);
             instance.musics[next].audioSource.volume = volumeScale;
-            instance.musics[instance.currentMusic].audioSource.volume = instance.musics[instance.currentMusic].Volume - volumeScale;
-            //Clamp both volumes
-            if (instance.musics[instance.currentMusic].audioSource.volume < 0)
+            if (instance.musics.ContainsKey(instance.currentMusic))
             {
-                instance.musics[instance.currentMusic].audioSource.volume = 0;
+                instance.musics[instance.currentMusic].audioSource.volume = instance.musics[instance.currentMusic].Volume - volumeScale;
+                //Clamp both volumes
+                if (instance.musics[instance.currentMusic].audioSource.volume < 0)
+                {
+                    instance.musics[instance.currentMusic].audioSource.volume = 0;
+                }
             }
             if (instance.musics[next].audioSource.volume > instance.musics[next].Volume)
             {
@@ -306,8 +309,10 @@ public class SoundManager : MonoBehaviour {
             instance.musics[next].audioSource.volume = instance.musics[next].Volume;
         }
         // The old track is stopped only after the fade ends; StopMusic() with no argument stops
-        // all coroutines, so a fade can be cut off before this point.
-        instance.musics[instance.currentMusic].audioSource.Stop();
+        // all coroutines, so a fade can be cut off before this point. With no current track the
+        // new one only fades in.
+        if (instance.musics.ContainsKey(instance.currentMusic))
+            instance.musics[instance.currentMusic].audioSource.Stop();
         instance.currentMusic = next;
     }
 

@@ -37,6 +37,8 @@ namespace FarmTests
             Assert.False(Src("SoundManager/FarmMusic").isPlaying);
             Play.Run("press SoundManager StopMusic");
             Assert.False(Src("SoundManager/MapMusic").isPlaying);
+            Play.Run("press SoundManager SwitchMusic Farm", "wait 3"); // no current track: it only fades in
+            Assert.True(Src("SoundManager/FarmMusic").volume > 0.2f);
         }
 
         [Fact]

@@ -127,9 +127,12 @@ public class WaterwellScript : UpgradableScript {
         if (!confirmed && upgradeConfirmed)
             return;
         UpdateAmountUI (waterwellObject.CurrentCapacity);
-        // An upgrade ends any running fill.
+        // An upgrade refills the well and ends any running fill with its bubbles, bar and animation.
         this.StopCoroutine ("FillCoroutine");
         this.filling = false;
+        progressBarCraft.Hide();
+        this.bubbles.Stop();
+        this.WaterSprite.Play("idle", 1);
     }
 
     public void NoticeMeSenpai() {

@@ -49,7 +49,9 @@ namespace FarmTests
 
             mapper.gameManager.Gold = 1000;
             Assert.Equal(Color.white, Play.Get<UnityEngine.UI.Image>("World/Waterwell/Upgrade").color);
-            Play.Run("click -7 10.5", Confirm, "click -12 0", Confirm);
+            mapper.waterwellScript.ConsumeWater(5);
+            Play.Run("click -12 2", "wait 1", "click -7 10.5", Confirm, "click -12 0", Confirm);
+            Assert.Equal(Vector3.zero, EngineHost.FindPath("World/Waterwell/Progress").transform.localScale); // the fill ended
             Assert.Equal("3", Get("World/Building0", "buildingObject.Level"));
             Assert.False(EngineHost.FindPath("World/Building0/Upgrade").activeSelf);
             Assert.Equal("17", Get("World/Waterwell", "waterwellObject.fillPrice"));

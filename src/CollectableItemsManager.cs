@@ -81,8 +81,8 @@ public class CollectableItemsManager : MonoBehaviour
     {
         float initDeltaX = topLeft.position.x;
         float finalDeltaX = bottomRight.position.x;
-        float initDeltaY = shopInitPosition.position.y;
-        float finalDeltaY = shopInitPosition.position.y + shopInitPosition.rect.size.y;
+        float initDeltaY = shopInitPosition.rect.y;
+        float finalDeltaY = shopInitPosition.rect.y + shopInitPosition.rect.size.y;
         Vector2 pos = new Vector2(0, UnityEngine.Random.Range(initDeltaY, finalDeltaY));
         pos = shopInitPosition.TransformPoint(pos);
         pos.x = UnityEngine.Random.Range(initDeltaX, finalDeltaX);

@@ -89,6 +89,7 @@ namespace FarmTests
             Play.Run("wait 15.1");
             ShopItemScript[] tomatoes = mapper.collectableItemsManager.GetComponentsInChildren<ShopItemScript>();
             Assert.Equal(5, tomatoes.Length);
+            Assert.All(tomatoes, t => Assert.InRange(t.transform.position.y, 3.5f, 6f)); // from ShopItemInitPos's rect, y 4..6
             Assert.False(tomatoes[0].IsAbleToBeCollected(false));
             Play.Run("wait 5");
             Vector3 p = tomatoes[0].transform.position;

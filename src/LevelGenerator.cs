@@ -285,15 +285,18 @@ public class LevelGenerator : MonoBehaviour {
 
     /// <summary>
     /// Reads the level file through Resources, so it sees what Unity has imported, not necessarily
-    /// a file just written by Save. A missing file leaves txt null.
+    /// a file just written by Save. A missing file leaves txt null and the fields as they are.
     /// </summary>
     public void Load()
     {
         TextAsset txt = Resources.Load("Config/Level" + GlobalScript.Instance.levelNumber) as TextAsset;
-        string content = txt.text;
-        Stage loadConfig = new Stage();
-        loadConfig = JsonConvert.DeserializeObject<Stage>(content);
-        ShowConfig(loadConfig);
+        if (txt != null)
+        {
+            string content = txt.text;
+            Stage loadConfig = new Stage();
+            loadConfig = JsonConvert.DeserializeObject<Stage>(content);
+            ShowConfig(loadConfig);
+        }
         transform.localScale = Vector3.one;
     }
 

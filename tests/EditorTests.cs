@@ -37,6 +37,10 @@ namespace FarmTests
             Play.Run("press GameManager RestartLevel", "press UI/Goals/Start Press");
             Assert.Equal(777, Play.Mapper.gameManager.Gold);
             Assert.Equal(2, Play.Mapper.missionManager.missions.Count);
+
+            GlobalScript.Instance.levelNumber = 6; // no file yet: the editor opens as it is
+            Play.Run("press UI/LevelEditor/Close Press", "press UI/Load Press");
+            Assert.Equal(Vector3.one, Play.Get<LevelGenerator>("UI/LevelEditor").transform.localScale);
         }
     }
 }

@@ -276,7 +276,7 @@ public class fbctr : MonoBehaviour
 		if (canUseFb) {
 			FacebookDelegate<IAppRequestResult> callback = result =>
 			{
-				giftSentAnim.Play("show");
+				reqSentAnim.Play("show");
 				print(result.Error);
 				print(result.RawResult);
 				print(result.ResultDictionary);
@@ -346,7 +346,7 @@ public class fbctr : MonoBehaviour
 	}
 
 	private void appRequestCallback(IAppRequestResult result, string actionType =null, string objectname  = null, string objid =null) {
-		if (canUseFb && result != null) {
+		if (canUseFb && result != null && result.Error == null && !result.Cancelled) {
 			var dict = Json.Deserialize (result.RawResult) as Dictionary<string, object>;
 			int playersCount = 1;
 			string playerID = (string)dict["to"];

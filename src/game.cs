@@ -74,8 +74,8 @@ public class game : MonoBehaviour
             // Waits for the download, so the cover starts loading only after the icon.
             yield return www;
 
-            // Uses the whole texture, with the pivot at the bottom-left.
-            Sprite spriteI = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            // Uses the whole texture, with the pivot at the bottom-left; a failed download keeps the current sprite.
+            Sprite spriteI = www.error != null ? null : Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
             if (spriteI != null)
             {
                 icon.sprite = spriteI;
@@ -88,7 +88,7 @@ public class game : MonoBehaviour
 
             yield return www;
 
-            Sprite spriteI = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            Sprite spriteI = www.error != null ? null : Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
             if (spriteI != null)
             {
                 cover.sprite = spriteI;

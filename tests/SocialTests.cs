@@ -54,11 +54,12 @@ namespace FarmTests
         {
             Play.Boot(true);
             FB.PictureUrl = Pic("none.png");
-            FB.ShareCancelled = true;
-            Play.Run("press Canvas/LoginButton Press", "press Canvas/PlayButton Press", "press Canvas/MoreGems ShowPanelChoices", "press Canvas/MoreGems/Choices/Share Press");
+            FB.ShareCancelled = FB.RequestCancelled = true;
+            Play.Run("press Canvas/LoginButton Press", "press Facebook SendInvites 201", "press Canvas/PlayButton Press", "press Canvas/MoreGems ShowPanelChoices", "press Canvas/MoreGems/Choices/Share Press");
             Assert.Null(fbctr.UserAccount.user.picture);
             Assert.Single(FB.Shares);
             Assert.Equal(0, GlobalScript.Instance.GemsNumber);
+            Assert.Single(HTTPRequest.Sent, r => r.Uri.Query.Contains("action=invite"));
         }
 
         [Fact]
@@ -73,6 +74,10 @@ namespace FarmTests
             Assert.Equal(Color.gray, Play.Get<UnityEngine.UI.Image>("Canvas/PromoCard/Star5").color);
             Assert.True(Play.Get<Transform>("Canvas/PromoCard/NewBadge").gameObject.activeSelf);
             Assert.Equal("http://a.b/c", Application.openedURLs.Single());
+            // A failed icon download keeps the icon and still loads the cover.
+            Play.Run("press Canvas/PromoCard SetUpGame Fish file://" + Pic("none.png") + " " + Pic("icon.png") + " x 3 http://a.b/c", "wait 1");
+            Assert.Equal(16, Play.Get<UnityEngine.UI.Image>("Canvas/PromoCard/Icon").sprite.texture.width);
+            Assert.Equal(16, Play.Get<UnityEngine.UI.Image>("Canvas/PromoCard/Cover").sprite.texture.width);
         }
     }
 }

@@ -22,6 +22,7 @@ namespace Facebook.Unity
         public static string PictureUrl;
         public static List<FBFriend> InvitableFriends = new List<FBFriend>();
         public static bool ShareCancelled;          // the next FeedShare answers cancelled
+        public static bool RequestCancelled;        // the next AppRequest answers cancelled
         public static string AppLinkTargetUrl = "";
 
         // ---- stand-in records, read by tests ----
@@ -49,6 +50,7 @@ namespace Facebook.Unity
             PictureUrl = null;
             InvitableFriends = new List<FBFriend>();
             ShareCancelled = false;
+            RequestCancelled = false;
             AppLinkTargetUrl = "";
         }
 
@@ -136,6 +138,11 @@ namespace Facebook.Unity
             string joined = string.Join(",", toList);
             Console.WriteLine("FB.AppRequest \"" + message + "\" to=" + joined);
             AppRequests.Add(message);
+            if (RequestCancelled)
+            {
+                callback?.Invoke(new FBResult(new JObject { ["cancelled"] = true }.ToString(Formatting.None), null, true));
+                return;
+            }
             var raw = new JObject { ["request"] = requestId, ["to"] = joined };
             callback?.Invoke(new FBResult(raw.ToString(Formatting.None)) { RequestID = requestId, To = toList });
         }

@@ -14,9 +14,8 @@ public class BirdsManager : MonoBehaviour
     void Awake()
     {
         mapper = Camera.main.GetComponent<Mapper>();
-        // Replaces any serialized list, so the delayed spawns in Start never run unless times are
-        // added after Awake.
-        birdsInitTime = new List<float>();
+        // Keeps the serialized times; the level's own times are added after Awake.
+        birdsInitTime = birdsInitTime ?? new List<float>();
     }
 
     void Start()

@@ -170,15 +170,11 @@ public class ItemObject {
         return (item.type == this.type);
     }
 
-    // Override standard getHashCode of System.Object
+    // Override standard getHashCode of System.Object: the type alone, as Equals compares
     public override int GetHashCode()
     {
         int hash = 13;
         hash = (hash * 7) + type.GetHashCode();
-        hash = (hash * 7) + spaceTransport.GetHashCode();
-        hash = (hash * 7) + spaceWarehouse.GetHashCode();
-        hash = (hash * 7) + value.GetHashCode();
-        hash = (hash * 7) + price.GetHashCode();
         return hash;
     }
 }

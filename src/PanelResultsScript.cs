@@ -70,7 +70,8 @@ public class PanelResultsScript : MonoBehaviour
             GlobalScript.Instance.GemsNumber += rewardsEarned;
         }
 
-        if (mapper.timePanelScript.CurrentTime < mapper.missionManager.bestTime)
+        int penalizedTime = mapper.timePanelScript.CurrentTime + mapper.gameManager.elixirsUsed * mapper.stopTimeScript.rollbackTimeDuration;
+        if (penalizedTime < mapper.missionManager.bestTime)
         {
             bestTimeText.text = timeText.text;
 
@@ -80,13 +81,13 @@ public class PanelResultsScript : MonoBehaviour
             bestTimeText.text = GetTimeTextFromSeconds(mapper.missionManager.bestTime);
         }
 
-        // Stars and the stored best time change only when the raw time beats the stored one. The
-        // stored time adds a penalty per elixir used. For example, 100 s with 2 elixirs and a
-        // rollback duration of 10 stores 120.
-        if (mapper.timePanelScript.CurrentTime < GlobalScript.Instance.levelObject.bestTime)
+        // Stars and the stored best time change only when the time beats the stored one. Both
+        // add a penalty per elixir used. For example, 100 s with 2 elixirs and a rollback
+        // duration of 10 stores 120.
+        if (penalizedTime < GlobalScript.Instance.levelObject.bestTime)
         {
             GlobalScript.Instance.levelObject.Stars = starsEarned;
-            GlobalScript.Instance.levelObject.bestTime = mapper.timePanelScript.CurrentTime + mapper.gameManager.elixirsUsed * mapper.stopTimeScript.rollbackTimeDuration;
+            GlobalScript.Instance.levelObject.bestTime = penalizedTime;
         }
         GlobalScript.Instance.LevelFinished();
     }

@@ -123,7 +123,7 @@ public class AnimalScript : MonoBehaviour
                         newRotationTarget = true;
                     }
                     if (Vector2.Distance(transform.position, lockedTargetPos) < targetDetictionRang ||
-                        Vector2.Distance(transform.position, lockedTargetPos) > Vector2.Distance(transform.position, lockedTargetPos) && tmpAngle < 90)
+                        Vector2.Distance(transform.position, lockedTargetPos) > distanceTagerRemain && tmpAngle < 90)
                     {
                         reachedTarget();
                     }
@@ -134,7 +134,7 @@ public class AnimalScript : MonoBehaviour
                 else if (Vector3.Distance(myBody.eulerAngles, new Vector3(0, 0, rotationAngle)) < 1 && elapsedTime >= updateTargetRate)
                 {
                     elapsedTime = 0;
-                    targetPos = targetsCoordinations[Random.Range(0, 4)];
+                    targetPos = targetsCoordinations[Random.Range(0, targetsCoordinations.Length)];
                     newRotationTarget = true;
                 }
             }

@@ -52,6 +52,8 @@ public class ClickManager : MonoBehaviour {
 		{
 			foreach (Collider2D col in cols)
 			{
+				if (col.gameObject.CompareTag("Grass"))
+					clickOnGrass = true;
 				if (col.gameObject.CompareTag("Collectable"))
 				{
 					clickOnCollectable = true;
@@ -78,8 +80,8 @@ public class ClickManager : MonoBehaviour {
 			{
                 if(Input.GetMouseButtonDown(0))
                 {
-                    // Only the first overlapping collider decides grass, spray place or button, so
-                    // overlap order matters when colliders stack.
+                    // Only the first overlapping collider decides spray place or button, so overlap
+                    // order matters when colliders stack; grass anywhere under the tap counts.
                     if (cols[0].gameObject.CompareTag("Grass"))
                     {
                         clickOnGrass = true;

@@ -107,10 +107,10 @@ public class MissionListElementScript : MonoBehaviour
 
             if (targetZoom == 1f)
             {
-                // From 2 toward 1 with value 0.16, this gives 1.9744. A large frame step can go
-                // past 1, so the result is clamped.
+                // From 2 toward 1 with value 0.16, this gives 1.9744. The easing never lands exactly
+                // on 1, so it is snapped once within 0.01.
                 scaleing = EaseInQuad(scaleing, targetZoom, speed * Time.deltaTime);
-                if (scaleing < targetZoom)
+                if ((scaleing - targetZoom) < .01f)
                 {
                     scaleing = targetZoom;
                 }

@@ -140,7 +140,7 @@ namespace Facebook.Unity
             AppRequests.Add(message);
             if (RequestCancelled)
             {
-                callback?.Invoke(new FBResult(new JObject { ["cancelled"] = true }.ToString(Formatting.None), null, true));
+                callback?.Invoke(Cancelled());
                 return;
             }
             var raw = new JObject { ["request"] = requestId, ["to"] = joined };
@@ -155,7 +155,7 @@ namespace Facebook.Unity
             FBResult result;
             if (ShareCancelled)
             {
-                result = new FBResult(new JObject { ["cancelled"] = true }.ToString(Formatting.None), null, true);
+                result = Cancelled();
             }
             else
             {
@@ -179,6 +179,11 @@ namespace Facebook.Unity
         private static JObject Picture(string url)
         {
             return new JObject { ["data"] = new JObject { ["url"] = url } };
+        }
+
+        private static FBResult Cancelled()
+        {
+            return new FBResult(new JObject { ["cancelled"] = true }.ToString(Formatting.None), null, true);
         }
 
         private static FBResult Error(string message)

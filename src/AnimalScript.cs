@@ -85,7 +85,7 @@ public class AnimalScript : MonoBehaviour
 
             // converting the coordinates of the locked target from global space to the local space of the animal's body
             // to determine which direction this animal should go to reach to the target
-            targetPos = (Vector2)myBody.InverseTransformPoint(lockedTargetPos).normalized;
+            targetPos = myBody.InverseTransformPoint(lockedTargetPos).normalized;
             targetPos.x *= -1;
             newRotationTarget = true;
         }

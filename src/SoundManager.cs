@@ -145,14 +145,12 @@ public class SoundManager : MonoBehaviour {
             // inside its delai window, a repeat plays at 30% instead of being dropped.
             if (volume > 0.3f)
             {
+                if (OverMaxPlay(soundName))
                 {
-                    if (OverMaxPlay(soundName))
-                    {
-                        volume *= 0.3f;
-                    } else
-                    {
-                        instance.sounds[soundName].nextPlayTime = Time.realtimeSinceStartup + instance.sounds[soundName].delai;
-                    }
+                    volume *= 0.3f;
+                } else
+                {
+                    instance.sounds[soundName].nextPlayTime = Time.realtimeSinceStartup + instance.sounds[soundName].delai;
                 }
             }
             if(pos != new Vector3())

@@ -89,13 +89,13 @@ public class WarehouseScript : UpgradableScript {
             SoundManager.Play(errorSound, Vector3.zero);
             // A positive x uses the first cloud; zero or negative x uses cloud2.
             if (posItem.x > 0) {
-                ((Transform)cloud).position = posItem;
-                ((Image)ItemInCloud).sprite = itemImage;
-                ((Transform)cloud).GetComponent<Animator>().Play("popup");
+                cloud.position = posItem;
+                ItemInCloud.sprite = itemImage;
+                cloud.GetComponent<Animator>().Play("popup");
             } else {
-                ((Transform)cloud2).position = posItem;
-                ((Image)ItemInCloud2).sprite = itemImage;
-                ((Transform)cloud2).GetComponent<Animator>().Play("popup");
+                cloud2.position = posItem;
+                ItemInCloud2.sprite = itemImage;
+                cloud2.GetComponent<Animator>().Play("popup");
             }
         }
 
@@ -124,20 +124,20 @@ public class WarehouseScript : UpgradableScript {
         this.UpdateBoxes ();
         // The count is read before the loop and child 0 is pushed each time, so each push must
         // take that child out of the grid.
-        int childCount = ((Component)this.grid).transform.childCount;
+        int childCount = this.grid.transform.childCount;
         for (int index = 0; index < childCount; ++index) {
-            ObjectPool.Instance.PushToPool(((Component)((Component)this.grid).transform.GetChild(0)).gameObject, true, this.mapper.pool);
+            ObjectPool.Instance.PushToPool(this.grid.transform.GetChild(0).gameObject, true, this.mapper.pool);
         }
         foreach (WarehouseBoxUI warehouseBoxUI in warehouseObject.boxes) {
-            GameObject go = ObjectPool.Instance.PopFromPool(this.gridElement, false, true, ((Component)this.grid).transform);
+            GameObject go = ObjectPool.Instance.PopFromPool(this.gridElement, false, true, this.grid.transform);
             go.transform.localScale = this.gridElement.transform.localScale;
             Sprite sprite;
             // Item types of 200 and above are looked up as BirdType; lower types are looked up as
             // ItemType.
             if (warehouseBoxUI.itemObject.type >= 200) {
-                sprite = ((Component)this.mapper.GetPrefabByBirdType ((BirdType)warehouseBoxUI.itemObject.type).transform.FindChild ("warehouseImg")).GetComponent<SpriteRenderer>().sprite;
+                sprite = this.mapper.GetPrefabByBirdType ((BirdType)warehouseBoxUI.itemObject.type).transform.FindChild ("warehouseImg").GetComponent<SpriteRenderer>().sprite;
             } else {
-                sprite = ((Component)this.mapper.GetPrefabByItemType((ItemType)warehouseBoxUI.itemObject.type).transform.FindChild("warehouseImg")).GetComponent<SpriteRenderer>().sprite;
+                sprite = this.mapper.GetPrefabByItemType((ItemType)warehouseBoxUI.itemObject.type).transform.FindChild("warehouseImg").GetComponent<SpriteRenderer>().sprite;
             }
             go.GetComponent<WarehouseGridElementScript>().SetUp(warehouseBoxUI.itemObject.warehouseColor, sprite);
         }
@@ -150,9 +150,9 @@ public class WarehouseScript : UpgradableScript {
             // The item's total space is split into boxes of at most maxBoxesCapacity, and the last
             // box holds the remainder. Seven items of space 2 with a capacity of 5 give boxes of
             // 5, 5 and 4.
-            float capacity = (float) keyValuePair.Value * (float) keyValuePair.Key.spaceWarehouse;
-            while ((double) capacity > 0.0) {
-                float cap = (double) capacity > (double) this.warehouseObject.maxBoxesCapacity ? this.warehouseObject.maxBoxesCapacity : capacity;
+            float capacity = keyValuePair.Value * keyValuePair.Key.spaceWarehouse;
+            while (capacity > 0f) {
+                float cap = capacity > this.warehouseObject.maxBoxesCapacity ? this.warehouseObject.maxBoxesCapacity : capacity;
                 this.warehouseObject.boxes.Add(new WarehouseBoxUI (keyValuePair.Key, cap));
                 capacity -= cap;
             }
@@ -178,9 +178,9 @@ public class WarehouseScript : UpgradableScript {
 
         if (warehouseObject.Level > 0) {
             levelText.Number = warehouseObject.Level;
-            ((Component)levelText).transform.parent.localScale = Vector3.one;
+            levelText.transform.parent.localScale = Vector3.one;
         } else { 
-            ((Component)levelText).transform.parent.localScale = Vector2.zero;
+            levelText.transform.parent.localScale = Vector2.zero;
         }
             
         // The array index is the level, so Level must stay below the array length.
@@ -188,9 +188,9 @@ public class WarehouseScript : UpgradableScript {
         warehouseLvlCloud2.sprite = wareHouseLevelsImage[warehouseObject.Level];
 
         if (upgradbleObject.Level >= upgradbleObject.levelMax) {
-            ((Component)panel).gameObject.SetActive(false);
+            panel.gameObject.SetActive(false);
         } else {
-            ((Component)panel).gameObject.SetActive(true);
+            panel.gameObject.SetActive(true);
             this.UpdatePanelUI(this.mapper.gameManager.Gold);
         }
         this.warehouseAnim.Play("level" + upgradbleObject.Level);

@@ -27,18 +27,18 @@ public class WaterwellScript : UpgradableScript {
 
         if (waterwellObject.Level > 0) {
             levelText.Number = waterwellObject.Level;
-            ((Component)levelText).transform.parent.localScale = Vector3.one;
+            levelText.transform.parent.localScale = Vector3.one;
         } else { 
-            ((Component)levelText).transform.parent.localScale = Vector2.zero;
+            levelText.transform.parent.localScale = Vector2.zero;
         }
 
         fillPriceText.Number = waterwellObject.fillPrice;
         updateFillDisplay(this.mapper.gameManager.Gold);
 
         if (upgradbleObject.Level >= upgradbleObject.levelMax) {
-            ((Component)panel).gameObject.SetActive(false);
+            panel.gameObject.SetActive(false);
         } else {
-            ((Component)panel).gameObject.SetActive(true);
+            panel.gameObject.SetActive(true);
             this.UpdatePanelUI(this.mapper.gameManager.Gold);
         }
         WaterSprite.Play("level" + upgradbleObject.Level, 2);

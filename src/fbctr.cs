@@ -102,7 +102,7 @@ public class fbctr : MonoBehaviour
 					FB.ActivateApp();
 					InitCallback();
 				}
-				string currenturl = Application.absoluteURL.ToString();
+				string currenturl = Application.absoluteURL;
 
 				if (currenturl.Contains(fbDns)) {
 					StartCoroutine(LoginWithDelai());
@@ -238,7 +238,7 @@ public class fbctr : MonoBehaviour
 				user.name = data["first_name"] as string;
 				user.level = 1;
 				user.stars = 0;
-				string picURI = ((string)((Dictionary<string,object>)((Dictionary<string,object>)data["picture"])["data"])["url"] as string).Replace("\\","");
+				string picURI = ((string)((Dictionary<string,object>)((Dictionary<string,object>)data["picture"])["data"])["url"]).Replace("\\","");
 				StartCoroutine(LoadPicRoutine(picURI, (Sprite sprite) => {
 					if(sprite != null)
 						user.picture = sprite;

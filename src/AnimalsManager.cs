@@ -175,7 +175,7 @@ public class AnimalsManager : MonoBehaviour {
     /// Waits one frame so the animal is placed, then on the first tutorial level waits 8 s and
     /// retries the chicken hint every 2 s until it is shown.
     /// </summary>
-    IEnumerator AuToTuto(AnimalType animalType, GameObject pos)
+    IEnumerator AuToTuto(AnimalType animalType, GameObject animal)
     {
         yield return null;
         if (Tutorial.Instance.TutoLevel == 1 && animalType == AnimalType.Chicken)
@@ -186,7 +186,7 @@ public class AnimalsManager : MonoBehaviour {
                 yield return null;
                 elapsedtime += Time.deltaTime;
             }
-            while (!Tutorial.Instance.ShowHint(ActionType.CHICKEN, pos.transform.position, pos.transform))
+            while (!Tutorial.Instance.ShowHint(ActionType.CHICKEN, animal.transform.position, animal.transform))
             {
                 yield return new WaitForSeconds(2f);
             }

@@ -32,9 +32,9 @@ public class CollectableItemsManager : MonoBehaviour
     {
 
         position.z = 0;
-        GameObject pItem = mapper.GetPrefabByItemType(itemType);
+        GameObject prefab = mapper.GetPrefabByItemType(itemType);
 
-        GameObject item = ObjectPool.Instance.PopFromPool(pItem, false, true, transform);
+        GameObject item = ObjectPool.Instance.PopFromPool(prefab, false, true, transform);
         item.transform.SetParent(transform);
         item.GetComponent<Animator>().Play("popup", -1, 0);
         item.transform.position = position;
@@ -60,8 +60,8 @@ public class CollectableItemsManager : MonoBehaviour
         
         // Sorting uses the landing point in local space so the draw order matches where the item
         // ends up, not where it spawns.
-        Vector2 inversedRFP = mapper.collectableItemsManager.transform.InverseTransformPoint(randomFinalPos);
-        item.GetComponent<SortElement>().Sort(inversedRFP);
+        Vector2 localFinalPos = mapper.collectableItemsManager.transform.InverseTransformPoint(randomFinalPos);
+        item.GetComponent<SortElement>().Sort(localFinalPos);
 
         return item;
     }
@@ -79,13 +79,13 @@ public class CollectableItemsManager : MonoBehaviour
 
     public Vector2 GetARandomInitPosition()
     {
-        float initDeltaX = topLeft.position.x;
-        float finalDeltaX = bottomRight.position.x;
-        float initDeltaY = shopInitPosition.rect.y;
-        float finalDeltaY = shopInitPosition.rect.y + shopInitPosition.rect.size.y;
-        Vector2 pos = new Vector2(0, UnityEngine.Random.Range(initDeltaY, finalDeltaY));
+        float minX = topLeft.position.x;
+        float maxX = bottomRight.position.x;
+        float minY = shopInitPosition.rect.y;
+        float maxY = shopInitPosition.rect.y + shopInitPosition.rect.size.y;
+        Vector2 pos = new Vector2(0, UnityEngine.Random.Range(minY, maxY));
         pos = shopInitPosition.TransformPoint(pos);
-        pos.x = UnityEngine.Random.Range(initDeltaX, finalDeltaX);
+        pos.x = UnityEngine.Random.Range(minX, maxX);
         return pos;
     }
 

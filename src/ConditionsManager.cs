@@ -100,11 +100,11 @@ public class ConditionsManager : MonoBehaviour
 
    
 
-    public void ConfirmUpgrade(int levelnext, Sprite img, int cost, GameObject conditionSc)
+    public void ConfirmUpgrade(int levelnext, Sprite img, int cost, GameObject conditionObject)
     {
         // The ConditionScript is kept until upgradeConfirmed; calling that before ConfirmUpgrade
         // has set it throws.
-        suspendedUpgrade = conditionSc.GetComponent<ConditionScript>();
+        suspendedUpgrade = conditionObject.GetComponent<ConditionScript>();
         shadow.sprite = img;
         image.sprite = img;
         spending.text = "You will spend : " + cost;

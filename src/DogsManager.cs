@@ -51,11 +51,11 @@ public class DogsManager : MonoBehaviour {
         }
     }
 
-    public void initAnimals(DogType dogy, int qu)
+    public void initAnimals(DogType dogType, int quantity)
     {
-        for (int i = 0; i < qu; i++)
+        for (int i = 0; i < quantity; i++)
         {
-            initdog(dogy, false, false);
+            initdog(dogType, false, false);
         }
 
     }

@@ -66,15 +66,15 @@ public class PanelShopScript : MonoBehaviour
     }
 
     /// <summary>
-    /// With resetI false, the panel closes with no sound and the shop slots keep their contents.
+    /// With resetSlots false, the panel closes with no sound and the shop slots keep their contents.
     /// </summary>
-    public void Cancel(bool resetI = true)
+    public void Cancel(bool resetSlots = true)
     {
         panelAnim.Play("hide");
         Tutorial.Instance.ReturnToHint(ActionType.PLANE, ActionType.BUY);
         mapper.gameManager.Resume();
         Fade.FadeOut();
-        if (resetI)
+        if (resetSlots)
         {
             SoundManager.Play(clickClose, Vector3.zero);
             mapper.shopScript.Reset();

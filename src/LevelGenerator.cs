@@ -43,10 +43,10 @@ public class LevelGenerator : MonoBehaviour {
     {
         Stage stageconfig = new Stage();
         stageconfig.buildings = GetStatBatiment();
-        stageconfig.waterwell = GetStatBatimentFix(7);
-        stageconfig.warehouse = GetStatBatimentFix(6);
-        stageconfig.transporter = GetStatBatimentFix(8);
-        stageconfig.shop = GetStatBatimentFix(9);
+        stageconfig.waterwell = GetStatBatimentFix((int)ItemType.WaterWell);
+        stageconfig.warehouse = GetStatBatimentFix((int)ItemType.WareHousHangar);
+        stageconfig.transporter = GetStatBatimentFix((int)ItemType.Transporter);
+        stageconfig.shop = GetStatBatimentFix((int)ItemType.Shop);
         stageconfig.shopItems = GetShopItems();
 
         stageconfig.birds = GetBirds();
@@ -84,11 +84,11 @@ public class LevelGenerator : MonoBehaviour {
     StatBatiment[] GetStatBatiment()
     {
         List<StatBatiment> statList = new List<StatBatiment>();
-        int num = 0;
+        int maxLevel = 0;
         for (int i = 0; i < 6; i++)
         {
-            num = 0;
-            if (int.TryParse(batMaxLevel[i].text, out num) && num > 0)
+            maxLevel = 0;
+            if (int.TryParse(batMaxLevel[i].text, out maxLevel) && maxLevel > 0)
             {
                 StatBatiment stat = new StatBatiment();
                 stat.id = i;
@@ -118,21 +118,21 @@ public class LevelGenerator : MonoBehaviour {
     int[] GetShopItems()
     {
         List<int> itemList = new List<int>();
-        int num = 0;
-        if (int.TryParse(batMaxLevel[(int)ItemType.DoughMachine].text, out num) && num > 0)
+        int maxLevel = 0;
+        if (int.TryParse(batMaxLevel[(int)ItemType.DoughMachine].text, out maxLevel) && maxLevel > 0)
         {
-            itemList.Add(9);
-            num = 0;
+            itemList.Add((int)ItemType.Dough);
+            maxLevel = 0;
         }
-        if (int.TryParse(batMaxLevel[(int)ItemType.BreadMachine].text, out num) && num > 0)
+        if (int.TryParse(batMaxLevel[(int)ItemType.BreadMachine].text, out maxLevel) && maxLevel > 0)
         {
-            itemList.Add(10);
-            num = 0;
+            itemList.Add((int)ItemType.Bread);
+            maxLevel = 0;
         }
-        if (int.TryParse(batMaxLevel[(int)ItemType.ToastMachine].text, out num) && num > 0)
+        if (int.TryParse(batMaxLevel[(int)ItemType.ToastMachine].text, out maxLevel) && maxLevel > 0)
         {
-            itemList.Add(12);
-            num = 0;
+            itemList.Add((int)ItemType.Toast);
+            maxLevel = 0;
         }
         return itemList.ToArray();
     }
@@ -143,14 +143,14 @@ public class LevelGenerator : MonoBehaviour {
     int[] GetBirds()
     {
         List<int> birdList = new List<int>();
-        int num = 0;
+        int time = 0;
 
         foreach (InputField bird in corbeau)
         {
-            num = 0;
-            if (int.TryParse(bird.text, out num) && num > 0)
+            time = 0;
+            if (int.TryParse(bird.text, out time) && time > 0)
             {
-                birdList.Add(num);
+                birdList.Add(time);
             }
         }
         return birdList.ToArray();
@@ -162,92 +162,92 @@ public class LevelGenerator : MonoBehaviour {
     Mission[] GetMissions()
     {
         List<Mission> misList = new List<Mission>();
-        int num = 0;
-        if (int.TryParse(mis_1.text, out num) && num > 0 && mis_id_1.text != "-1")
+        int quantity = 0;
+        if (int.TryParse(mis_1.text, out quantity) && quantity > 0 && mis_id_1.text != "-1")
         {
             Mission mis = new Mission();
-            mis.quantity = num;            
+            mis.quantity = quantity;            
             int.TryParse(mis_id_1.text, out mis.type);
             if (mis.type == (int)AnimalType.Chicken || mis.type == (int)AnimalType.Cow || mis.type == (int)AnimalType.Pig || mis.type == (int)AnimalType.Dog)
             {
-                mis.action = 1;
+                mis.action = (int)MissionAction.Have;
             }
             misList.Add(mis);
-            num = 0;
+            quantity = 0;
         }
-        if (int.TryParse(mis_2.text, out num) && num > 0 && mis_id_2.text != "-1")
+        if (int.TryParse(mis_2.text, out quantity) && quantity > 0 && mis_id_2.text != "-1")
         {
             Mission mis = new Mission();
-            mis.quantity = num;
+            mis.quantity = quantity;
             int.TryParse(mis_id_2.text, out mis.type);
             if (mis.type == (int)AnimalType.Chicken || mis.type == (int)AnimalType.Cow || mis.type == (int)AnimalType.Pig || mis.type == (int)AnimalType.Dog)
             {
-                mis.action = 1;
+                mis.action = (int)MissionAction.Have;
             }
             misList.Add(mis);
-            num = 0;
+            quantity = 0;
         }
-        if (int.TryParse(mis_3.text, out num) && num > 0 && mis_id_3.text != "-1")
+        if (int.TryParse(mis_3.text, out quantity) && quantity > 0 && mis_id_3.text != "-1")
         {
             Mission mis = new Mission();
-            mis.quantity = num;
+            mis.quantity = quantity;
             int.TryParse(mis_id_3.text, out mis.type);
             if (mis.type == (int)AnimalType.Chicken || mis.type == (int)AnimalType.Cow || mis.type == (int)AnimalType.Pig || mis.type == (int)AnimalType.Dog)
             {
-                mis.action = 1;
+                mis.action = (int)MissionAction.Have;
             }
             misList.Add(mis);
-            num = 0;
+            quantity = 0;
         }
-        if (int.TryParse(mis_4.text, out num) && num > 0 && mis_id_4.text != "-1")
+        if (int.TryParse(mis_4.text, out quantity) && quantity > 0 && mis_id_4.text != "-1")
         {
             Mission mis = new Mission();
-            mis.quantity = num;
+            mis.quantity = quantity;
             int.TryParse(mis_id_4.text, out mis.type);
             if (mis.type == (int)AnimalType.Chicken || mis.type == (int)AnimalType.Cow || mis.type == (int)AnimalType.Pig || mis.type == (int)AnimalType.Dog)
             {
-                mis.action = 1;
+                mis.action = (int)MissionAction.Have;
             }
             misList.Add(mis);
-            num = 0;
+            quantity = 0;
         }
         return misList.ToArray();
     }
     Animal[] GetAnimals()
     {
         List<Animal> aniList = new List<Animal>();
-        int num = 0;
-        if (int.TryParse(chicken.text, out num) && num > 0)
+        int quantity = 0;
+        if (int.TryParse(chicken.text, out quantity) && quantity > 0)
         {
             Animal ani = new Animal();
-            ani.quantity = num;
+            ani.quantity = quantity;
             ani.type = (int)AnimalType.Chicken;
             aniList.Add(ani);
-            num = 0;
+            quantity = 0;
         }
-        if (int.TryParse(pig.text, out num) && num > 0)
+        if (int.TryParse(pig.text, out quantity) && quantity > 0)
         {
             Animal ani = new Animal();
-            ani.quantity = num;
+            ani.quantity = quantity;
             ani.type = (int)AnimalType.Pig;
             aniList.Add(ani);
-            num = 0;
+            quantity = 0;
         }
-        if (int.TryParse(cow.text, out num) && num > 0)
+        if (int.TryParse(cow.text, out quantity) && quantity > 0)
         {
             Animal ani = new Animal();
-            ani.quantity = num;
+            ani.quantity = quantity;
             ani.type = (int)AnimalType.Cow;
             aniList.Add(ani);
-            num = 0;
+            quantity = 0;
         }
-        if (int.TryParse(dog.text, out num) && num > 0)
+        if (int.TryParse(dog.text, out quantity) && quantity > 0)
         {
             Animal ani = new Animal();
-            ani.quantity = num;
+            ani.quantity = quantity;
             ani.type = (int)AnimalType.Dog;
             aniList.Add(ani);
-            num = 0;
+            quantity = 0;
         }
         return aniList.ToArray();
     }
@@ -258,11 +258,11 @@ public class LevelGenerator : MonoBehaviour {
     Condition[] GetConditions()
     {
         List<Condition> condList = new List<Condition>();
-        int num = 0;
+        int maxLevel = 0;
         for (int i = 0; i < 10; i++)
         {
-            num = 0;
-            if (int.TryParse(batMaxLevel[i].text, out num) && num > 0)
+            maxLevel = 0;
+            if (int.TryParse(batMaxLevel[i].text, out maxLevel) && maxLevel > 0)
             {
                 Condition cond = new Condition();
                 cond.id = i;
@@ -292,9 +292,7 @@ public class LevelGenerator : MonoBehaviour {
         TextAsset txt = Resources.Load("Config/Level" + GlobalScript.Instance.levelNumber) as TextAsset;
         if (txt != null)
         {
-            string content = txt.text;
-            Stage loadConfig = new Stage();
-            loadConfig = JsonConvert.DeserializeObject<Stage>(content);
+            Stage loadConfig = JsonConvert.DeserializeObject<Stage>(txt.text);
             ShowConfig(loadConfig);
         }
         transform.localScale = Vector3.one;
@@ -381,13 +379,13 @@ public class LevelGenerator : MonoBehaviour {
         // Extra birds beyond the number of corbeau fields are dropped.
         if(st.birds != null)
         {
-            int num = 0;
+            int index = 0;
             foreach (int bird in st.birds)
             {
-                if (num < corbeau.Length)
+                if (index < corbeau.Length)
                 {
-                    corbeau[num].text = bird.ToString();
-                    num++;
+                    corbeau[index].text = bird.ToString();
+                    index++;
                 }
                 else
                 {
@@ -401,9 +399,9 @@ public class LevelGenerator : MonoBehaviour {
     /// Maps an item or animal id to its dropdown position. Unknown ids map to 0, the first entry.
     /// Item and animal ids share one switch, so they must not overlap.
     /// </summary>
-    private int IdToCaption(int a)
+    private int IdToCaption(int id)
     {
-        switch (a)
+        switch (id)
         {
             case (int)ItemType.Flower :
                 return 1;  

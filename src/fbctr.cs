@@ -64,9 +64,9 @@ public class fbctr : MonoBehaviour
 	public TextMeshProUGUI debuger;
 	public GameObject canvasPrinter; 
 
-    void printer(string tt)
+    void printer(string message)
     {
-        debuger.text = tt + "\n ------------------------ \n" + debuger.text;
+        debuger.text = message + "\n ------------------------ \n" + debuger.text;
     }
 
     public void ClearPrinter()
@@ -165,20 +165,19 @@ public class fbctr : MonoBehaviour
 			{
 				string[] queries = result.TargetUrl.Split('?');
 				string[] eachQuery = queries[1].Split('&');
-				string[] request_idsSs =null;
+				string[] requestIds =null;
 				foreach(string query in eachQuery)
 				{
 					
-					string[] parts;
-					parts = query.Split('=');
+					string[] parts = query.Split('=');
 					if(parts[0] == "request_ids")
 					{
-						request_idsSs = parts[1].Split(new string[] { "%2C" }, StringSplitOptions.None);
+						requestIds = parts[1].Split(new string[] { "%2C" }, StringSplitOptions.None);
 						break;
 					}
 				}
 
-				string firstRequestID = request_idsSs[0];
+				string firstRequestID = requestIds[0];
 
 
 			}
@@ -298,9 +297,7 @@ public class fbctr : MonoBehaviour
 			invitesFetched = true;
 			invitableFriends = new LeaderBoardModel.LeaderBoard ();
 			invitableFriends.friends = new List<LeaderBoardModel.Friend> ();
-			JSONObject j = new JSONObject (result.RawResult);
-			JSONObject friendsJson = j = j.GetField ("data");
-			JSONObject eachfriendJSON = j.GetField ("Data");
+			JSONObject friendsJson = new JSONObject (result.RawResult).GetField ("data");
 			if (friendsJson.Count > 0) {
 				for (int i = 0; i < friendsJson.Count; i++) {
 					LeaderBoardModel.Friend newfriend = new LeaderBoardModel.Friend ();
@@ -402,7 +399,7 @@ public class fbctr : MonoBehaviour
 
 	#region track
 	private void TrackAction(string action) {
-        BestHTTP.HTTPRequest request = new BestHTTP.HTTPRequest(new Uri("https://www.farmrush.belvafen.example/index.php?menu=fbtracking&token="+accessToken+"&action="+action));
+        BestHTTP.HTTPRequest request = new BestHTTP.HTTPRequest(new Uri(DOMAIN+"/index.php?menu=fbtracking&token="+accessToken+"&action="+action));
 		request.Send();
 
 	}

@@ -13,7 +13,7 @@ public class BirdObject : ItemObject
     /// </summary>
     public BirdObject(BirdType birdType)
     {
-        this.type = 200;
+        this.type = (int)BirdType.Bird1;
         switch (birdType)
         {
             case (BirdType.Bird1):

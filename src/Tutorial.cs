@@ -195,13 +195,11 @@ public class Tutorial : MonoBehaviour {
     /// </summary>
     IEnumerator AutoTuto()
     {
-        float timer = 0;
         if (TutoLevel == 1)
         {
             for (;;)
             {
                 yield return new WaitForSeconds(1);
-                timer += 1 * Time.timeScale;
                 ShowHint(ActionType.PLENTGRASS, grassPlentPos.position);
             }
         } else if (TutoLevel == 2)
@@ -236,7 +234,6 @@ public class Tutorial : MonoBehaviour {
         {
             for(;;) { 
                 yield return new WaitForSeconds(1);
-                timer += 1 * Time.timeScale;
             if (mapper.gameManager.Gold >= 150)
             {
                 ShowHint(ActionType.UPGRADEDOUGH, DoughUpgradePos.transform.position);
